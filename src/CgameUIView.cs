@@ -393,7 +393,7 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 		}
 	}
 
-	public virtual void displayStats(int[] stsArr){
+	public virtual void displayStats(params int[] stsArr){
 		MovieClip stats = this.pInfo.getChildByName<MovieClip>("stats");
 		TextField stTxt = stats.getChildByName<TextField>("st_1");
 		int[] tt = this.gConfig.leagueLevel;
@@ -1998,7 +1998,7 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 			this.mPop.clear();
 			this.main.resPopClick(id);
 	}
-	public void makePop(int type, int num, int kind){
+	public void makePop(int type, int num = 0, int kind = 0){
 		// Subscribing after building the popup means clicks reach myPopClick only for this popup
 		// instance's lifetime. closePop unsubscribes.
 		this.mPop.makePausePop(this.stage,type, num, kind);

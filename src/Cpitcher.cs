@@ -62,4 +62,7 @@ public class Cpitcher : MonoBehaviour
 		m[1] = main.mContainer.myFace[num];
 		myBody.renderer.sharedMaterials = m;
 	}
+	public void changeGlove(int num){
+		main.mContainer.glove.renderer.sharedMaterial.mainTexture = main.mContainer.gloveTxt[num];
+	}
 }

@@ -29,7 +29,7 @@ public class Creferee : MonoBehaviour {
 	/// <summary>
 	/// A mode of 0 loops and a mode of 1 plays once; any other mode keeps the current wrapMode.
 	/// </summary>
-	public void playAni(string aName,int mode) {
+	public void playAni(string aName,int mode = 1) {
 		myObj.animation.CrossFade(aName);
 		if( mode == 0 ) {
 			myObj.animation.wrapMode = WrapMode.Loop;

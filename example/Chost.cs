@@ -1,0 +1,98 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+using pumpkin.display;
+
+/// <summary>
+/// The host: does Unity's part and no more. Builds the scene (CexampleScene), runs frames at 40 a second
+/// and takes the typed commands, one a line. Reports go through Cengine.print like every other output line,
+/// so a test reads them in Cengine.lines.
+/// </summary>
+public static class Chost {
+	public static bool google;
+
+	//a new run: the game (or the GoogleTest screen), the random seed and the screen size
+	public static void start(int seed, bool _google = false, int width = 1024, int height = 768){
+		google = _google;
+		if(google){
+			CexampleScene.buildGoogle(seed, width, height);
+		}else{
+			CexampleScene.build(seed, width, height);
+		}
+	}
+
+	public static void runAll(System.IO.TextReader input){
+		string line;
+		while((line = input.ReadLine()) != null){
+			run(line);
+		}
+	}
+
+	//one command; a mistyped one is reported and nothing else happens
+	public static void run(string line){
+		line = line.Trim();
+		if(line.Length == 0 || line.StartsWith("#")){ return; }
+		int sp = line.IndexOf(' ');
+		string cmd = sp < 0 ? line : line.Substring(0, sp);
+		string arg = sp < 0 ? "" : line.Substring(sp + 1).Trim();
+		string[] a = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		float f;
+		try{
+			if(cmd == "wait" && a.Length == 1 && num(a[0], out f) && f >= 0){
+				Cengine.run(f);
+			}else if(cmd == "tap" && arg.Length > 0){
+				if(!Stage.instance.tap(arg)){ Cengine.print("no such clip: " + arg); }
+			}else if(cmd == "swipe" && (a.Length == 4 || a.Length == 5)){
+				float[] v = new float[5];
+				v[4] = 0.2f;
+				for(int i=0; i<a.Length; i++){
+					if(!num(a[i], out v[i])){ Cengine.print("unknown command: " + line); return; }
+				}
+				swipe(v[0], v[1], v[2], v[3], v[4]);
+			}else if(cmd == "key" && arg == "escape"){
+				Input.pressKey(KeyCode.Escape);
+				Cengine.step();
+			}else if(cmd == "gui" && arg.Length > 0){
+				if(!GUILayout.drawn.Contains(arg)){ Cengine.print("no such button: " + arg); return; }
+				GUILayout.press(arg);
+				Cengine.step();
+			}else if(cmd == "show" && arg.Length == 0){
+				show();
+			}else{
+				Cengine.print("unknown command: " + line);
+			}
+		}catch(Exception e){
+			//as Unity does: the error is logged and the game goes on
+			Cengine.print("exception: " + e.GetType().Name + ": " + e.Message);
+		}
+	}
+
+	static bool num(string s, out float f){
+		return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
+	}
+
+	//a pitch: the finger down at (x1,y1) for a frame, moved to (x2,y2) over the seconds, then up.
+	//Typed with the top-left origin; Unity's mouse has the bottom-left one.
+	public static void swipe(float x1, float y1, float x2, float y2, float seconds = 0.2f){
+		int h = Screen.height;
+		Input.setMouse(x1, h - y1, true);
+		Cengine.step();
+		int n = Math.Max(1, (int)Math.Round(seconds*40));
+		for(int i=1; i<=n; i++){
+			float t = (float)i/n;
+			Input.setMouse(x1 + (x2 - x1)*t, h - (y1 + (y2 - y1)*t), true);
+			Cengine.step();
+		}
+		Input.setMouse(x2, h - y2, false);
+		Cengine.step();
+	}
+
+	//the visible stage; on the GoogleTest screen the buttons and labels drawn
+	public static void show(){
+		if(google){
+			Cengine.print("gui: " + string.Join(" | ", GUILayout.drawn));
+		}else{
+			Cengine.print(Stage.instance.dump().TrimEnd('\n'));
+		}
+	}
+}
