@@ -15,6 +15,7 @@ public static class CexampleScene {
 	public static CsceneController controller;
 	public static cameraLook cam;
 	public static Transform pf_title, pf_gameScene, pf_mini, pf_tapjoy, sndManager;
+	public static bool google;	//the GoogleTest screen was built
 
 	//the game's scene after Cengine.reset(); CsceneController.Start runs on the first frame
 	public static void build(int seed = 1, int width = 1024, int height = 768){
@@ -23,7 +24,9 @@ public static class CexampleScene {
 
 		GameObject camG = obj("Main Camera", null, 0, 2.5f, -6, "MainCamera");
 		camG.AddComponent<Camera>();
-		camG.AddComponent<Animation>();
+		AnimationState title = camG.AddComponent<Animation>()["tCam01"];	//the title's slow look round the stadium
+		title.wrapMode = WrapMode.Loop;
+		title.length = 20;
 		cam = camG.AddComponent<cameraLook>();
 		cam.pf_colorPaper = prefab("pf_colorPaper").transform;
 
@@ -72,6 +75,7 @@ public static class CexampleScene {
 	//the Play Games test screen instead of the game
 	public static void buildGoogle(int seed = 1, int width = 1024, int height = 768){
 		begin(seed, width, height);
+		google = true;
 		obj("GoogleTest").AddComponent<GoogleTest>();
 	}
 
@@ -82,6 +86,7 @@ public static class CexampleScene {
 		Screen.height = height;
 		controller = null;
 		cam = null;
+		google = false;
 	}
 
 	//--- the scene

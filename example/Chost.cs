@@ -9,11 +9,8 @@ using pumpkin.display;
 /// so a test reads them in Cengine.lines.
 /// </summary>
 public static class Chost {
-	public static bool google;
-
 	//a new run: the game (or the GoogleTest screen), the random seed and the screen size
-	public static void start(int seed, bool _google = false, int width = 1024, int height = 768){
-		google = _google;
+	public static void start(int seed = 1, bool google = false, int width = 1024, int height = 768){
 		if(google){
 			CexampleScene.buildGoogle(seed, width, height);
 		}else{
@@ -62,8 +59,9 @@ public static class Chost {
 				Cengine.print("unknown command: " + line);
 			}
 		}catch(Exception e){
-			//as Unity does: the error is logged and the game goes on
-			Cengine.print("exception: " + e.GetType().Name + ": " + e.Message);
+			//as Unity does (and Cengine for the scripts' messages): the error is logged and the game goes on
+			Cengine.errors.Add(e);
+			Cengine.print(e.GetType().Name + ": " + e.Message);
 		}
 	}
 
@@ -89,8 +87,8 @@ public static class Chost {
 
 	//the visible stage; on the GoogleTest screen the buttons and labels drawn
 	public static void show(){
-		if(google){
-			Cengine.print("gui: " + string.Join(" | ", GUILayout.drawn));
+		if(CexampleScene.google){
+			Cengine.print("gui\n  " + string.Join("\n  ", GUILayout.drawn));
 		}else{
 			Cengine.print(Stage.instance.dump().TrimEnd('\n'));
 		}

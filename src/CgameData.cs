@@ -48,6 +48,20 @@ public class CgameData {
 	public int seasonCnt = 1;
 	public int seasonRank = 0;
 	public int[] gameResult = new int[]{0, 0};	//win, lost
+	public int seasonGame = 14;	//games in a season
+	//standings of the 16 teams (ids 0~15)
+	public myObj[] teams = newTeams();
+	//the player's season stats, closer [0] and starter [1]: wins, saves, runs, outs, strikeouts, games
+	public int[][] myStats = new int[][]{new int[6], new int[6]};
+	//records list rows (CmyList type 0) and achievements earned (1), per achieveData
+	public System.Collections.ArrayList recArr = new System.Collections.ArrayList();
+	public int[] achieve = new int[10];
+
+	static myObj[] newTeams(){
+		myObj[] t = new myObj[16];
+		for(int i=0; i<16; i++){ t[i] = new myObj{id = i}; }
+		return t;
+	}
 
 	//records
 	public int highPoint = 0;

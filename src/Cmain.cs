@@ -121,8 +121,40 @@ public class Cmain : MonoBehaviour {
 		missionScore = new int[]{50000, 30000, SCORE_DOUBLEPLAY};
 	}
 
+	/// <summary>
+	/// The closer/starter intro: the pitcher in the player's look, the info screen with the season's stats,
+	/// the standings of the player's league, and once the tutorial is done the rate popup (11) after rateCnt plays.
+	/// </summary>
 	public virtual void introUI() {
+		myPitcher.changeUniform(gConfig.curUniform);
+		myPitcher.changeFace(gConfig.curFace);
+		myPitcher.changeGlove(gConfig.curGlove);
 		gameUI.introUI();
+		gameUI.displayStats(gConfig.myStats[gConfig.gameMode == 5 ? 1 : 0]);
+		int myID = gConfig.curUniform;
+		ArrayList rank = leagueRank(myID / 8);
+		gameUI.displayRank(myID / 8, myID % 8, myID < 8 ? "NATIONAL LEAGUE" : "AMERICAN LEAGUE",
+			gConfig.gameResult[0] + gConfig.gameResult[1], gConfig.seasonGame, false);
+		gameUI.dspRankList(rank, myID);
+		gameUI.dspUpStats();
+		if(gConfig.isTutorial == 1 && gConfig.isRate == 0 && gConfig.playCnt >= rateCnt)
+			gameUI.makePop(11);
+	}
+
+	public int rateCnt = 5;
+
+	//the teams of a league (0 national, 1 american), most wins over losses first
+	public ArrayList leagueRank(int league) {
+		ArrayList rank = new ArrayList();
+		foreach(myObj t in gConfig.teams) {
+			if(t.id / 8 != league)
+				continue;
+			int k = 0;
+			while(k < rank.Count && ((myObj)rank[k]).win - ((myObj)rank[k]).lost >= t.win - t.lost)
+				k++;
+			rank.Insert(k, t);
+		}
+		return rank;
 	}
 
 	public virtual void newStart() {
@@ -268,6 +300,7 @@ public class Cmain : MonoBehaviour {
 		cb.state = 2;
 		cb.setFire(isFire);
 		bulletArr.Add(frontBall);
+		Debug.Log("DBG ball curve " + gConfig.curvePower + " ori " + gConfig.oriPos + " scale " + greenBoxScale + " fire " + isFire);
 	}
 
 	public void doCatch() {
@@ -439,6 +472,11 @@ public class Cmain : MonoBehaviour {
 	}
 
 	public void gotoMain() {
+		//from the intro (its back): its badge and any popup go too
+		if(!isStart) {
+			gameUI.stage.removeChild(gameUI.stage.getChildByName<pumpkin.display.MovieClip>("mark"));
+			gameUI.mPop.clear();
+		}
 		sceneController.gotoTitle();
 	}
 
@@ -498,6 +536,11 @@ public class Cmain : MonoBehaviour {
 			gConfig.curUniform = (gConfig.curUniform + num + 16) % 16;
 			gameUI.changeTeam(gConfig.curUniform);
 			myPitcher.changeUniform(gConfig.curUniform);
+		} else {
+			//the locker's characters: the pitcher shows the face
+			curFace = (curFace + num + gConfig.item_face.Length) % gConfig.item_face.Length;
+			myPitcher.changeFace(curFace);
+			gameUI.changeShop(3);
 		}
 	}
 
@@ -533,8 +576,15 @@ public class Cmain : MonoBehaviour {
 		return ruPos[num];
 	}
 
+	/// <summary>
+	/// Cy Young points from the season's stats (after Bill James's predictor, with what is kept):
+	/// 5 for every nine innings (27 outs), less the runs, 1/12 a strikeout, 2.5 a save, 6 a win;
+	/// floored to two decimals.
+	/// </summary>
 	public float getCYP() {
-		return 0;
+		int[] st = gConfig.myStats[gConfig.gameMode == 5 ? 1 : 0];
+		float cyp = 5f * st[3] / 27 - st[2] + st[4] / 12f + 2.5f * st[1] + 6 * st[0];
+		return Mathf.Floor(cyp * 100) / 100;
 	}
 
 	public bool isSameTargetRu(int id, int ru) {
@@ -576,30 +626,120 @@ public class Cmain : MonoBehaviour {
 	public void resPopClick(int id) {
 	}
 
+	//----- the locker (intro id 50): the room (mContainer.locker) round the pitcher, who turns to be seen;
+	//tabs curSel 0 speed, 1 defence, 2 batting, 3 characters (curFace is the one shown)
+	Transform myLocker;
+
 	public void goLocker(bool res) {
+		if(res) {
+			myLocker = Instantiate(mContainer.locker, pitcher.position, Quaternion.identity) as Transform;
+			myLocker.parent = transform;
+			myPitcher.rot = true;
+			curSel = 0;
+		} else {
+			removeLocker();
+			curFace = gConfig.curFace;
+			myPitcher.changeFace(curFace);
+		}
 	}
 
 	public void removeLocker() {
+		if(myLocker != null)
+			Destroy(myLocker.gameObject);
+		myPitcher.rot = false;
 	}
 
 	public void selectShop(int num) {
+		curSel = num;
 	}
 
+	/// <summary>
+	/// Buys the next level of the tab (prices per level from CgameData, up to 9) or the character shown,
+	/// with gold (kind 1) or cash (2); too little shows popup 3, whose OK opens the shop.
+	/// A character comes with its fire balls (price_face column 3).
+	/// </summary>
 	public void buyClick(int kind) {
+		if(curSel == 3) {
+			if(gConfig.item_face[curFace] == 1 && chgGoldBall(-gConfig.price_face[curFace, kind], kind)) {
+				gConfig.item_face[curFace] = 0;
+				gConfig.item_face_cnt[curFace] = gConfig.price_face[curFace, 3];
+			}
+		} else {
+			int[,] price = curSel == 0 ? gConfig.price_speed : curSel == 1 ? gConfig.price_glove : gConfig.price_bat;
+			int lev = curSel == 0 ? gConfig.upSpeed : curSel == 1 ? gConfig.upDefense : gConfig.upAttack;
+			if(lev < 9 && chgGoldBall(-price[lev, kind - 1], kind)) {
+				if(curSel == 0) {
+					gConfig.upSpeed++;
+					gConfig.maxSpeed = 65.0f + 5 * gConfig.upSpeed;
+				} else if(curSel == 1) {
+					gConfig.upDefense++;
+				} else {
+					gConfig.upAttack++;
+				}
+			}
+		}
+		gameUI.changeShop(curSel);
 	}
 
+	//the character shown (owned: only then is its select button there) becomes the player's
 	public void selItem() {
+		gConfig.curFace = curFace;
+		gameUI.dspUpStats();
 	}
 
+	//----- the lists on the intro: records (103) and achievements (52), on the scene's CmyList
+	CmyList myList;
+
+	//the list's back (listEvent), or the intro's back: the list goes, the intro shows again
 	public void listClear(int num) {
+		if(myList != null) {
+			myList.listEvent -= listClear;
+			pumpkin.display.MovieClip bg = gameUI.stage.getChildByName<pumpkin.display.MovieClip>("listBG");
+			if(bg != null) {
+				gameUI.stage.removeChild(bg);
+				myList.clear();
+			}
+			myList = null;
+		}
+		gameUI.introVisible(true);
 	}
 
 	public void makeList() {
+		openList(0, "RECORDS", gConfig.recArr);
 	}
 
+	//the season so far, as the intro shows it, when no season has ended yet
 	public void setRecData() {
+		pumpkin.display.MovieClip stats = gameUI.pInfo.getChildByName<pumpkin.display.MovieClip>("stats");
+		Hashtable rec = new Hashtable();
+		rec["league"] = gConfig.leagueLevel[0];
+		rec["season"] = "SEASON " + gConfig.seasonCnt;
+		rec["res"] = "0";
+		for(int i=0; i<6; i++)
+			rec["t" + i] = stats.getChildByName<pumpkin.text.TextField>("t_" + i).text;
+		rec["t6"] = gConfig.gameResult[0] + "-" + gConfig.gameResult[1];
+		gConfig.recArr = new ArrayList();
+		gConfig.recArr.Add(rec);
 	}
 
 	public void makeAchieve() {
+		ArrayList arr = new ArrayList();
+		for(int i=0; i<gConfig.achieve.Length; i++) {
+			Hashtable h = new Hashtable();
+			h["name"] = gConfig.achieveData[i, 0];
+			h["gold"] = gConfig.achieveData[i, 1];
+			h["check"] = gConfig.achieve[i].ToString();
+			arr.Add(h);
+		}
+		openList(1, "ACHIEVEMENTS", arr);
+	}
+
+	void openList(int type, string title, ArrayList data) {
+		myList = GetComponent<CmyList>();
+		myList.myMain = this;
+		myList.list_type = type;
+		myList.initRank(title);
+		myList.makeList(data);
+		myList.listEvent += listClear;
 	}
 }

@@ -11,11 +11,15 @@ public class CtitleView : MovieClipOverlayCameraBehaviour {
 	public CsceneController main;
 	MovieClip logo;
 	MovieClip menu;
-	ArrayList btArr = new ArrayList();
+	ArrayList btArr;
 
 	string[] btName = new string[]{"bt_closer","bt_starter","bt_challenge","bt_mini","bt_leaderboard"};
 	//closer, starter, challenge, mini game
 	int[] btMode = new int[]{4, 5, 2, 6};
+
+	void Awake(){
+		btArr = new ArrayList();
+	}
 
 	public void initLogo(){
 		logo = new MovieClip("horiSWF/title.swf:logo");

@@ -9,6 +9,7 @@ namespace UnityEngine
 		public static float deltaTime => Cengine.inFixed ? Cengine.fixedDeltaTime : Cengine.deltaTime;
 		public static float time => (float)Cengine.time;
 		public static float timeScale { get => Cengine.timeScale; set => Cengine.timeScale = value; }
+		public static float fixedDeltaTime => Cengine.fixedDeltaTime;
 	}
 
 	public static class Screen

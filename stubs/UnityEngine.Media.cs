@@ -9,7 +9,7 @@ namespace UnityEngine
 
 	public sealed class AnimationState
 	{
-		public string name;
+		internal string name;
 		public float time, speed = 1, length = 1;  // length: 1 s unless the host sets it
 		public WrapMode wrapMode;                  // Default: the Animation's wrapMode
 		internal bool playing;

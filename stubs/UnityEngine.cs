@@ -184,16 +184,16 @@ namespace UnityEngine
 			get => parentT == null ? lr : parentT.rotation * lr;
 			set => lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
 		}
-		public Vector3 lossyScale => parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls);
+		internal Vector3 lossyScale => parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls);
 		public Vector3 forward => rotation * Vector3.forward;
 
-		public Vector3 TransformPoint(Vector3 p)
+		internal Vector3 TransformPoint(Vector3 p)
 		{
 			var q = lp + lr * Vector3.Scale(ls, p);
 			return parentT == null ? q : parentT.TransformPoint(q);
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			if (parentT != null) p = parentT.InverseTransformPoint(p);
 			p = Quaternion.Inverse(lr) * (p - lp);
@@ -264,7 +264,7 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<(Object obj, double at)> destroys = new List<(Object, double)>();
-		internal static double time, fixedLeft, realTime;
+		internal static double time, fixedLeft;
 		internal static float deltaTime, timeScale = 1, fixedDeltaTime = 0.02f;
 		internal static bool inFixed;
 
@@ -282,7 +282,7 @@ namespace UnityEngine
 		{
 			foreach (var g in objects) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
 			objects.Clear(); coroutines.Clear(); destroys.Clear(); lines.Clear(); errors.Clear();
-			time = fixedLeft = realTime = 0; deltaTime = 0; timeScale = 1; frameCount = 0;
+			time = fixedLeft = 0; deltaTime = 0; timeScale = 1; frameCount = 0;
 			Physics.reset(); Input.reset(); Resources.assets.Clear(); GUILayout.reset();
 			Screen.width = 1024; Screen.height = 768;
 			Random.InitState(0);
@@ -299,7 +299,6 @@ namespace UnityEngine
 			frameCount++;
 			deltaTime = frameTime * timeScale;
 			time += deltaTime;
-			realTime += frameTime;
 			Input.frame();
 			starts();
 			for (fixedLeft += deltaTime; fixedLeft >= fixedDeltaTime - 1e-7; fixedLeft -= fixedDeltaTime)
@@ -447,12 +446,10 @@ namespace UnityEngine
 		{
 			var src = original as GameObject ?? ((Component)(object)original).go;
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-			var made = new List<GameObject>();
 			GameObject copy(GameObject s)
 			{
 				var g = new GameObject(s.name, false, false) { tag = s.tag, layer = s.layer, selfActive = s.selfActive };
 				map[s] = g;
-				made.Add(g);
 				foreach (var c in s.comps)
 				{
 					var n = (Component)Activator.CreateInstance(c.GetType(), true);

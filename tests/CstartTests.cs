@@ -1,0 +1,33 @@
+using System.Linq;
+using UnityEngine;
+using pumpkin.display;
+using GooglePlayGames;
+using Xunit;
+
+//one engine, one stage: the tests run one after another
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class CstartTests {
+	[Fact]
+	public void gameStartsFromTheExampleScene(){
+		Chost.start(1);
+		Chost.run("wait 1");
+		Assert.Equal(1, Object.FindObjectOfType<CsceneController>().state);
+		Assert.NotNull(Object.FindObjectOfType<CtitleView>());
+		Assert.Contains("logo", Stage.instance.dump());
+	}
+
+	[Fact]
+	public void googleTestPostsAScoreOnlyWhenLoggedIn(){
+		Chost.start(1, true);
+		Chost.run("wait 0.1");
+		Chost.run("gui Post your score to the rookie_closer_score leaderboard");
+		Assert.Empty(PlayGamesPlatform.Instance.scores.SelectMany(b => b.Value));
+		Chost.run("gui Log In");
+		Chost.run("gui PlusScore");
+		Chost.run("gui Post your score to the minor_closer_score leaderboard");
+		long score = PlayGamesPlatform.Instance.scores.Single().Value.Single();
+		Assert.Equal(1234567990, score);
+		Assert.Contains(Cengine.lines, l => l.Contains("1234567990") && l.Contains("leaderboard"));
+	}
+}
