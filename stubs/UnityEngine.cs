@@ -345,7 +345,8 @@ namespace UnityEngine
 			return any;
 		}
 
-		// --- messages by name (public or private, base classes too; the most derived one wins)
+		// --- messages by name (public or private, base classes too; the most derived one wins);
+		// a message with an argument also finds a method without one (OnCollisionEnter())
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		internal static MethodInfo find(Type t, string name, int argc)
@@ -355,7 +356,7 @@ namespace UnityEngine
 			for (int pass = 0; pass < 2 && m == null; pass++)
 				for (var k = t; k != null && m == null; k = k.BaseType)
 					m = k.GetMethods(f).FirstOrDefault(x => x.Name == name && !x.IsGenericMethodDefinition &&
-						(pass == 0 ? x.GetParameters().Length == argc : x.GetParameters().Length <= 1));
+						(pass == 0 ? x.GetParameters().Length == argc : x.GetParameters().Length < argc));
 			return methods[(t, name, argc)] = m;
 		}
 

@@ -28,7 +28,7 @@ public class CintroTests {
 		}
 		Cmode_4 main = Object.FindObjectOfType<Cmode_4>();
 		Assert.True(main.enabled);
-		Assert.Null(Object.FindObjectOfType<Cmode_3>());
+		Assert.False(Object.FindObjectOfType<Cmode_3>().enabled);
 		Assert.Equal(1, CgameData.instance.curUniform);
 		Assert.Equal("Mesa Comets", find<TextField>("#1/rank/txt").text);
 	}

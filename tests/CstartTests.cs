@@ -18,6 +18,24 @@ public class CstartTests {
 	}
 
 	[Fact]
+	public void titleMenuButtonsReachTheController(){
+		Chost.start(1);
+		Chost.run("wait 1");
+		Chost.run("tap titleMenu/bt_mini");
+		Assert.Contains("no such clip: titleMenu/bt_mini", Cengine.lines);
+		Chost.run("tap logo");
+		Chost.run("tap titleMenu");
+		Assert.Equal(1, Object.FindObjectOfType<CsceneController>().state);
+		Chost.run("key escape");
+		Assert.Contains("Application.Quit", Cengine.lines);
+		Chost.run("tap titleMenu/bt_challenge");
+		Chost.run("wait 0.5");
+		Assert.Equal(2, CgameData.instance.gameMode);
+		Assert.True(Object.FindObjectOfType<Cmode_2>().enabled);
+		Assert.Null(Stage.instance.find("titleMenu"));
+	}
+
+	[Fact]
 	public void googleTestPostsAScoreOnlyWhenLoggedIn(){
 		Chost.start(1, true);
 		Chost.run("wait 0.1");
