@@ -56,6 +56,8 @@ public class CgameData {
 	//records list rows (CmyList type 0) and achievements earned (1), per achieveData
 	public System.Collections.ArrayList recArr = new System.Collections.ArrayList();
 	public int[] achieve = new int[10];
+	//the post-season (leagueLevel[1] the round): top four of each league by rank, the two league finalists of each, the world series
+	public int[][] bracket = new int[][]{new int[4], new int[4], new int[2], new int[2], new int[2]};
 
 	static myObj[] newTeams(){
 		myObj[] t = new myObj[16];

@@ -239,7 +239,6 @@ public class Cmain : MonoBehaviour {
 
 		tb.rigidbody.isKinematic = false;
 		tb.rigidbody.velocity = vel;
-		Debug.Log("DBG shot " + dir + " " + rDis + " aim " + aim + " vel " + vel + " from " + sPos + " t " + Time.time);
 		cb.state = 0;
 		gameUI.displayMPH(mph);
 		mSndManager.playSnd(mSndManager.s_throw);
@@ -260,7 +259,6 @@ public class Cmain : MonoBehaviour {
 		bulletObj.rigidbody.velocity = Vector3.zero;
 		bulletObj.rigidbody.isKinematic = true;
 		bulletObj.position = gConfig.tarPos;
-		Debug.Log("DBG tar " + gConfig.tarPos + " ori " + gConfig.oriPos + " t " + Time.time);
 		ballCatch();
 	}
 
@@ -300,7 +298,6 @@ public class Cmain : MonoBehaviour {
 		cb.state = 2;
 		cb.setFire(isFire);
 		bulletArr.Add(frontBall);
-		Debug.Log("DBG ball curve " + gConfig.curvePower + " ori " + gConfig.oriPos + " scale " + greenBoxScale + " fire " + isFire);
 	}
 
 	public void doCatch() {
@@ -504,6 +501,7 @@ public class Cmain : MonoBehaviour {
 	void OnDestroy() {
 		if(isStart) {
 			gameUI.mPop.clear();
+			gameUI.removeMission();	//the pause popup's banner (mode 4)
 			gameUI.clearResult();
 			if(gameUI.enabled)
 				gameUI.clear();

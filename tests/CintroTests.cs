@@ -38,6 +38,7 @@ public class CintroTests {
 		Cmode_4 main = toIntro();
 		CgameData d = CgameData.instance;
 		Chost.run("tap #1/bottom/b_0");
+		Assert.NotNull(Object.FindObjectOfType<Clocker>());
 		Chost.run("tap #1/locker/price/buy0");
 		Assert.Equal(1, d.upSpeed);
 		Assert.Equal(2500, d.goldBall);
@@ -51,6 +52,9 @@ public class CintroTests {
 		Assert.Equal(1000, d.goldBall);
 		Assert.Equal(0, d.item_face[1]);
 		Assert.Equal(1, d.curFace);
+		Chost.run("tap #1/back");
+		Chost.run("wait 0.1");
+		Assert.Null(Object.FindObjectOfType<Clocker>());
 		Assert.Same(main.mContainer.myFace[1], main.myPitcher.myBody.renderer.sharedMaterials[1]);
 	}
 
