@@ -281,11 +281,14 @@ public static class CexampleScene {
 		Transform cap = mesh("cap", o.transform);
 		GameObject sh = obj("shadow", t);
 		sh.SetActive(false);
-		Transform head = part(o.transform, "head", "head", 0, 1.75f, 0, 0.35f, 0.35f, 0.35f);
-		Transform chest = part(o.transform, "spine", "body", 0, 1.2f, 0, 0.5f, 0.6f, 0.5f);
-		Transform armL = part(o.transform, "arm_L", "arms", -0.4f, 1.25f, 0, 0.25f, 0.5f, 0.25f);
-		Transform armR = part(o.transform, "arm_R", "arms", 0.4f, 1.25f, 0, 0.25f, 0.5f, 0.25f);
-		Transform legs = part(o.transform, "legs", "leg", 0, 0.45f, 0, 0.45f, 0.9f, 0.4f);
+		//the parts stand 1 in front of the feet (toward the pitcher once he is in the box, z 44): Cmain takes a
+		//pitch at the plate (z 45) before the physics step, so one aimed at him meets him first; the arms
+		//keep clear of the widest target (x 2.2)
+		Transform head = part(o.transform, "head", "head", 0, 1.75f, 1, 0.35f, 0.35f, 0.35f);
+		Transform chest = part(o.transform, "spine", "body", 0, 1.2f, 1, 0.5f, 0.6f, 0.5f);
+		Transform armL = part(o.transform, "arm_L", "arms", -0.3f, 1.25f, 1, 0.25f, 0.5f, 0.25f);
+		Transform armR = part(o.transform, "arm_R", "arms", 0.3f, 1.25f, 1, 0.25f, 0.5f, 0.25f);
+		Transform legs = part(o.transform, "legs", "leg", 0, 0.45f, 1, 0.45f, 0.9f, 0.4f);
 		Cplayer p = g.AddComponent<Cplayer>();
 		p.myObj = o.transform;
 		p.myBat = bat;

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using UnityEngine;
 using pumpkin.display;
+using pumpkin.events;
 
 /// <summary>
 /// The host: does Unity's part and no more. Builds the scene (CexampleScene), runs frames at 40 a second
@@ -39,13 +40,16 @@ public static class Chost {
 				Cengine.run(f);
 			}else if(cmd == "tap" && arg.Length > 0){
 				if(!Stage.instance.tap(arg)){ Cengine.print("no such clip: " + arg); }
-			}else if(cmd == "swipe" && (a.Length == 4 || a.Length == 5)){
+			}else if((cmd == "swipe" && (a.Length == 4 || a.Length == 5)) || (cmd == "drag" && (a.Length == 5 || a.Length == 6))){
+				int o = cmd == "drag" ? 1 : 0;
+				DisplayObject on = o == 1 ? Stage.instance.find(a[0]) : null;
+				if(o == 1 && on == null){ Cengine.print("no such clip: " + a[0]); return; }
 				float[] v = new float[5];
 				v[4] = 0.2f;
-				for(int i=0; i<a.Length; i++){
-					if(!num(a[i], out v[i])){ Cengine.print("unknown command: " + line); return; }
+				for(int i=o; i<a.Length; i++){
+					if(!num(a[i], out v[i - o])){ Cengine.print("unknown command: " + line); return; }
 				}
-				swipe(v[0], v[1], v[2], v[3], v[4]);
+				swipe(v[0], v[1], v[2], v[3], v[4], on);
 			}else if(cmd == "key" && arg == "escape"){
 				Input.pressKey(KeyCode.Escape);
 				Cengine.step();
@@ -71,18 +75,22 @@ public static class Chost {
 
 	//a pitch: the finger down at (x1,y1) for a frame, moved to (x2,y2) over the seconds, then up.
 	//Typed with the top-left origin; Unity's mouse has the bottom-left one.
-	public static void swipe(float x1, float y1, float x2, float y2, float seconds = 0.2f){
+	//drag: the same on a clip (a list), which gets MOUSE_DOWN, a MOUSE_MOVE each frame and MOUSE_UP.
+	public static void swipe(float x1, float y1, float x2, float y2, float seconds = 0.2f, DisplayObject on = null){
 		int h = Screen.height;
 		Input.setMouse(x1, h - y1, true);
 		Cengine.step();
+		on?.dispatchEvent(new MouseEvent(MouseEvent.MOUSE_DOWN));
 		int n = Math.Max(1, (int)Math.Round(seconds*40));
 		for(int i=1; i<=n; i++){
 			float t = (float)i/n;
 			Input.setMouse(x1 + (x2 - x1)*t, h - (y1 + (y2 - y1)*t), true);
 			Cengine.step();
+			on?.dispatchEvent(new MouseEvent(MouseEvent.MOUSE_MOVE));
 		}
 		Input.setMouse(x2, h - y2, false);
 		Cengine.step();
+		on?.dispatchEvent(new MouseEvent(MouseEvent.MOUSE_UP));
 	}
 
 	//the visible stage; on the GoogleTest screen the buttons and labels drawn
