@@ -576,6 +576,9 @@ public class Cmain : MonoBehaviour {
 		if(isStart) {
 			gameUI.mPop.clear();
 			gameUI.removeMission();	//the pause popup's banner (mode 4)
+			if(mainStats == 100)
+				myMini.clear();	//our attack's slot game
+			pannel.stage.removeChild(pannel.mPannel);	//the result panel, left by the back key
 			gameUI.clearResult();
 			if(gameUI.enabled)
 				gameUI.clear();
@@ -1175,6 +1178,7 @@ public class Cmain : MonoBehaviour {
 	/// </summary>
 	public void weTeamAttEnd() {
 		gameUI.clearMyBG();
+		gameUI.removeSboard();
 		gameUI.setVisible(false);
 		attPoint = 0;
 		mainStats = 100;
