@@ -743,7 +743,6 @@ public class Cmain : MonoBehaviour {
 		if(num == 4) {
 			homeRun = true;
 			flyBall = false;
-			hitNum++;
 			mission.m_homerun++;
 			foreach(Cplayer p in runners) {
 				if(p.state == -1 || p.state == 3)
@@ -881,7 +880,7 @@ public class Cmain : MonoBehaviour {
 			batter.swing();
 			mSndManager.playSnd(mSndManager.s_swing);
 			if(!isFire && Random.value < batter.average * 2) {
-				hitBall(Random.Range(20f, 52f) + (isSlugger ? 10 : 0), Random.Range(-55f, 55f), Random.Range(-10f, 45f));
+				hitBall(Random.Range(20f, 52f) + (isSlugger ? 10 : 0), Random.Range(-55f, 55f), Random.Range(-20f, 40f));
 				return true;
 			}
 			swung = true;
@@ -1128,8 +1127,8 @@ public class Cmain : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// After the play: who is out goes, the runners stand on the bases they reached (a batter safe on a batted
-	/// ball is a hit), the fielders go back; when the at-bat is over the batter goes. Then backCam: the next
+	/// After the play: who is out goes, the runners stand on the bases they reached (a batted ball that puts
+	/// nobody out is a hit), the fielders go back; when the at-bat is over the batter goes. Then backCam: the next
 	/// pitch, or after the third out doGameOver.
 	/// </summary>
 	void endPlay() {
@@ -1144,8 +1143,6 @@ public class Cmain : MonoBehaviour {
 				Destroy(p.gameObject);
 				continue;
 			}
-			if(p.zuID < 0 && inPlay)
-				hitNum++;
 			p.state = -1;
 			p.isBack = false;
 			p.zuID = p.tarRu;
@@ -1153,6 +1150,8 @@ public class Cmain : MonoBehaviour {
 			gConfig.baseArr[p.tarRu] = 1;
 		}
 		gameUI.displayBase();
+		if(inPlay && !foulBall && playOuts == 0)
+			hitNum++;
 		if(atBatOver) {
 			Destroy(batter.gameObject);
 			batter = null;

@@ -18,8 +18,9 @@ public class cameraLook : MonoBehaviour {
 	Vector3 homePos = new Vector3(8, 3, 54);
 	Vector3 miniPos = new Vector3(0, 3, 55);
 	Quaternion miniRot = Quaternion.Euler(new Vector3(8, 180, 0));
-	Vector3 menuPos = new Vector3(3, 1.6f, 6);
-	Vector3 menuLook = new Vector3(0, 1, 0);
+	//in front of the menu batter (Cmini.menuPlayer: at (3.2,0,45), turned 287), him on the left of the stakes
+	Vector3 menuPos = new Vector3(-1.1f, 1.6f, 46.3f);
+	Vector3 menuLook = new Vector3(2.8f, 1, 43.6f);
 
 	void Start(){
 		step = 0;
