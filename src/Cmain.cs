@@ -1040,8 +1040,7 @@ public class Cmain : MonoBehaviour {
 		}
 		Csubi near = null;
 		float best = 0;
-		Vector3 b = bulletObj.position;
-		b.y = 0;
+		Vector3 b = ballSpot();
 		foreach(Csubi s in subiArr) {
 			Vector3 d = s.transform.position - b;
 			d.y = 0;
@@ -1052,6 +1051,18 @@ public class Cmain : MonoBehaviour {
 		}
 		foreach(Csubi s in subiArr)
 			s.goBall(s == near);
+	}
+
+	//where a fielder goes for the ball: where it comes down to 1 high while it flies, else where it is
+	public Vector3 ballSpot() {
+		Vector3 p = bulletObj.position;
+		if(flyBall) {
+			Vector3 v = bulletObj.rigidbody.velocity;
+			float t = (v.y + (float)System.Math.Sqrt(System.Math.Max(0, v.y * v.y + 2 * 9.81f * (p.y - 1)))) / 9.81f;
+			p += v * t;
+		}
+		p.y = 0;
+		return p;
 	}
 
 	/// <summary>

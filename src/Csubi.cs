@@ -33,15 +33,17 @@ public class Csubi : MonoBehaviour {
 		}
 	}
 
-	//at subiPowSpeed to the ball; within 1.5 of it and under 2.5 high he has it (caught, or picked up),
-	//and throws it subiInterval later
+	//at subiPowSpeed to the ball (where it comes down, Cmain.ballSpot); within 1.5 of it and under 2.5 high
+	//he has it (caught, or picked up), and throws it subiInterval later
 	void Update(){
 		if(state != 1){
 			return;
 		}
-		Vector3 d = main.bulletObj.position - transform.position;
+		Vector3 b = main.bulletObj.position - transform.position;
+		b.y = 0;
+		Vector3 d = main.ballSpot() - transform.position;
 		d.y = 0;
-		if(d.magnitude < 1.5f && main.bulletObj.position.y < 2.5f){
+		if(b.magnitude < 1.5f && main.bulletObj.position.y < 2.5f){
 			state = 2;
 			animation.wrapMode = WrapMode.Once;
 			animation.Play("catch");

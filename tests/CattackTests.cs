@@ -65,6 +65,7 @@ public class CattackTests {
 		Chost.run("wait 3");
 		Assert.Equal(2, find<MovieClip>("@top/result").currentFrame);
 		Assert.Equal("5", find<TextField>("@top/score/score_1").text);
+		Assert.Empty(Cengine.errors);
 	}
 
 	[Fact]
@@ -90,6 +91,7 @@ public class CattackTests {
 		Assert.Equal(main.curGoldBall.ToString(), find<TextField>("@top/goldBox/txt").text);
 		Chost.run("tap @top/bt0");
 		Assert.Contains(Cengine.lines, l => l.Contains("LEADERBOARD_ID_1"));
+		Assert.Empty(Cengine.errors);
 	}
 
 	[Fact]
@@ -124,5 +126,6 @@ public class CattackTests {
 		Assert.Equal(0, d.leagueLevel[1]);
 		Assert.Equal("1", ((System.Collections.Hashtable)d.recArr[0])["res"]);
 		Assert.Equal("13-1", ((System.Collections.Hashtable)d.recArr[0])["t6"]);
+		Assert.Empty(Cengine.errors);
 	}
 }
