@@ -697,8 +697,10 @@ public class Cmain : MonoBehaviour {
 		return Mathf.Floor(cyp * 100) / 100;
 	}
 
-	//another runner (zuID is the base each left) is bound for, or stands on, base ru
+	//another runner (zuID is the base each left) is bound for, or stands on, base ru; on a home run none holds
 	public bool isSameTargetRu(int id, int ru) {
+		if(homeRun)
+			return false;
 		foreach(Cplayer p in runners) {
 			if(p.zuID != id && p.live && p.tarRu == ru)
 				return true;
@@ -743,9 +745,12 @@ public class Cmain : MonoBehaviour {
 		if(num == 4) {
 			homeRun = true;
 			flyBall = false;
+			bulletObj = null;	//out of play: the runners run on (Cplayer.chkTracerTime)
 			mission.m_homerun++;
 			foreach(Cplayer p in runners) {
-				if(p.state == -1 || p.state == 3)
+				if(p.state == 4)
+					p.runBase(p.tarRu);
+				else if(p.state == -1 || p.state == 3)
 					p.runBase(p.tarRu + 1);
 			}
 			audi.startWow();
