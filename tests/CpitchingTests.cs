@@ -69,6 +69,25 @@ public class CpitchingTests {
 	}
 
 	[Fact]
+	public void pausePopupTogglesSoundCancelsAndGoesMain(){
+		startChallenge();
+		Chost.run("tap #0/pauseBT");
+		Assert.Equal(0f, Time.timeScale);
+		Chost.run("tap #2/pop/bt2");
+		Assert.Equal(0, CgameData.instance.soundEffect);
+		Assert.Equal("sound: stop s_intro", Cengine.lines[Cengine.lines.Count - 1]);
+		Chost.run("tap #2/pop/bt2");
+		Assert.Equal("sound: s_intro", Cengine.lines[Cengine.lines.Count - 1]);
+		Chost.run("tap #2/pop/bt0");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(Stage.instance.find("#2"));
+		Chost.run("key escape");
+		Chost.run("key escape");
+		Chost.run("wait 1");
+		Assert.NotNull(Stage.instance.find("titleMenu"));
+	}
+
+	[Fact]
 	public void tutorialTakesEightStrikesThenReplaysIntoTheMatch(){
 		Chost.start(1);
 		foreach(string c in new string[]{"wait 1", "tap logo", "tap titleMenu/bt_closer", "wait 2", "tap #0/arrow/a_1", "tap #0/selectBT", "wait 2", "tap @top/pop/b_2", "wait 0.5", "tap #1/play0", "wait 3"}){
