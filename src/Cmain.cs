@@ -868,7 +868,7 @@ public class Cmain : MonoBehaviour {
 
 	/// <summary>
 	/// The pitch at the plate (gConfig.tarPos), before the catch. Over the plate (|x| under 2.2, y 0.5 to 3.3)
-	/// a bunter (below two strikes) always meets it; another batter swings at three in five and meets one in
+	/// a bunter (below two strikes) always meets it, softly, for the catcher (Ccatcher); another batter swings at three in five and meets one in
 	/// average × 2, never the fire ball. The catcher, set up at the target, reaches 1.5 from it: a pitch beyond
 	/// is a wild pitch, which flies on (at the referee) and moves every runner up a base. True when not caught.
 	/// </summary>
@@ -878,7 +878,8 @@ public class Cmain : MonoBehaviour {
 		Vector3 p = gConfig.tarPos;
 		bool over = Mathf.Abs(p.x - cenPos.x) < 2.2f && p.y > 0.5f && p.y < 3.3f;
 		if(over && isBunt && gConfig.strikeCnt < 2 && !isFire) {
-			hitBall(Random.Range(8f, 12f), Random.Range(-30f, 30f), Random.Range(-10f, 0));
+			hitBall(Random.Range(4f, 6f), Random.Range(-30f, 30f), Random.Range(-10f, 0));
+			fCatcher.step = 1;
 			return true;
 		}
 		if(over && Random.value < 0.6f) {
@@ -905,7 +906,7 @@ public class Cmain : MonoBehaviour {
 
 	/// <summary>
 	/// The batter meets the ball 2 in front of the plate: speed, direction (degrees from centre field, plus
-	/// toward first base) and angle up. He runs for first, every runner runs on; a bunt is the catcher's.
+	/// toward first base) and angle up. He runs for first, every runner runs on.
 	/// </summary>
 	public void hitBall(float speed, float deg, float up) {
 		inPlay = true;
@@ -924,8 +925,6 @@ public class Cmain : MonoBehaviour {
 		makeRunner(-1, batter.transform.position);
 		foreach(Cplayer r in runners)
 			r.runBase(r.tarRu + 1);
-		if(isBunt)
-			fCatcher.step = 1;
 		StartCoroutine("playOn");
 	}
 

@@ -142,9 +142,13 @@ public class CdefenceTests {
 		walk();
 		int runs = main.scores[10, 1];
 		Cplayer batter = atBat();
-		hit(30, 60, 15);	//into foul ground
+		hit(30, 60, 15);	//into foul ground (Cball: "outCol", 0)
 		Assert.Same(batter, atBat());
 		Assert.Equal(1, d.strikeCnt);
+		Assert.Equal(new[]{1, 0, 0}, d.baseArr);
+		hit(55, 12, 20);	//over the fence after a bounce ("homerun" after the ground, 2)
+		Assert.Same(batter, atBat());
+		Assert.Equal(2, d.strikeCnt);
 		Assert.Equal(new[]{1, 0, 0}, d.baseArr);
 
 		hit(60, 0, 35);		//over the fence
