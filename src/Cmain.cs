@@ -236,6 +236,7 @@ public class Cmain : MonoBehaviour {
 		totalPitch++;
 		perPitch++;
 		wildPitch = false;
+		gameUI.displayBallCnt();
 		commonShot(dir, rDis);
 	}
 
@@ -799,6 +800,8 @@ public class Cmain : MonoBehaviour {
 	/// down (limp, a ragdoll, if it was the fire ball), and his runner takes first.
 	/// </summary>
 	public void onDeadBall(int score) {
+		if(wildPitch)
+			return;	//ruled already: it flew on past the catcher
 		isDeadBall = true;
 		isCatch = true;
 		mission.m_deadball++;

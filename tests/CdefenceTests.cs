@@ -69,8 +69,8 @@ public class CdefenceTests {
 	}
 
 	//the target set high: a pitch at y 3.6 goes over the batter's zone and into the catcher's reach
-	void walk(){
-		for(int i=0; i<4; i++){
+	void walk(int balls = 4){
+		for(int i=0; i<balls; i++){
 			ready();
 			d.oriPos = new Vector3(0, 2.5f, main.cenPos.z);
 			pitch(0, 3.6f);
@@ -126,7 +126,8 @@ public class CdefenceTests {
 		Assert.Equal(0, d.ballCnt);
 
 		int points = d.totalPoint;
-		pitch(atBat().transform.position.x, 1.2f);		//the chest
+		swipe(atBat().transform.position.x, 1.2f);		//the chest
+		Assert.Equal(main.totalPitch.ToString(), find<TextField>("#0/rightInfo/pitch").text);
 		ready();
 		Assert.Equal(1, main.mission.m_deadball);
 		Assert.Equal(points + 500, d.totalPoint);
@@ -134,6 +135,20 @@ public class CdefenceTests {
 		Assert.Equal(1, d.outCnt);
 		Assert.Equal(0, main.hitNum);
 		Assert.Empty(Cengine.errors);
+	}
+
+	[Fact]
+	public void aWildPitchThatFliesOnIntoTheWalkedRunnerIsNoDeadBall(){
+		toMatch(3);
+		walk(3);
+		Vector3 b = atBat().transform.position;
+		pitch(b.x + (main.getRuPos(0) - b).normalized.x, 1.2f);	//wide of the catcher, where ball four's runner turns for first
+		Assert.True(main.wildPitch);
+		Assert.Equal(1, main.mission.m_bb);
+		Assert.Equal(0, main.mission.m_deadball);
+		Assert.Empty(Cengine.errors);
+		ready();
+		Assert.Equal(new[]{1, 0, 0}, d.baseArr);
 	}
 
 	[Fact]
