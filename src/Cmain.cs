@@ -650,8 +650,12 @@ public class Cmain : MonoBehaviour {
 	/// The closer comes in for the 9th (gConfig.inning 8); the enemy (scores column 1) bats first. The opponent
 	/// (a post-season one is set on the intro), the earlier innings' runs (0 or 1 a half) on the board, the mission
 	/// (mode 4), and "touch" on a blank whose tap (CgameUIView.gameEnter) calls newStart.
+	/// What the locker sold comes in: the fielders run 10% faster a defence level, and the character's fire
+	/// balls are on the item button (the default character's 10000, a dash, brings none).
 	/// </summary>
 	public void realStart() {
+		subiPowSpeed = 8 * (1 + 0.1f * gConfig.upDefense);
+		fireCnt = gConfig.item_face_cnt[gConfig.curFace] % 10000;
 		if(gConfig.leagueLevel[1] == 0) {
 			ArrayList teams = new ArrayList();
 			for(int i=0; i<16; i++)
@@ -1249,8 +1253,9 @@ public class Cmain : MonoBehaviour {
 		}
 		object[] p = (object[])resPops[0];
 		resPops.RemoveAt(0);
-		curGoldBall += (int)p[5];
-		gameUI.makeResPop((int)p[0], (int)p[1], (string)p[2], (int)p[3], (int)p[4], (int)p[5]);
+		int gold = (int)p[5] * gConfig.price_face[gConfig.curFace, 0];	//the character's gold multiplier
+		curGoldBall += gold;
+		gameUI.makeResPop((int)p[0], (int)p[1], (string)p[2], (int)p[3], (int)p[4], gold);
 	}
 
 	void addResPop(int type, int id, string title, int left, int right, int gold) {

@@ -13,10 +13,10 @@ public class CattackTests {
 	CgameData d;
 
 	//the closer intro → play → touch → three outs → the board → its blank → our attack, at us - them
-	void toAttack(int us, int them){
+	void toAttack(int us, int them, float wait = 1){
 		d = CgameData.instance;
 		main = Object.FindObjectOfType<Cmode_4>();
-		foreach(string c in new[]{"tap #1/play0", "wait 2", "tap @top", "wait 1"}){ Chost.run(c); }
+		foreach(string c in new[]{"tap #1/play0", "wait 2", "tap @top", "wait " + wait}){ Chost.run(c); }
 		main.scores[8, 1] = 0;
 		main.scores[10, 0] = us;
 		main.scores[10, 1] = them;
@@ -126,6 +126,27 @@ public class CattackTests {
 		Assert.Equal(0, d.leagueLevel[1]);
 		Assert.Equal("1", ((System.Collections.Hashtable)d.recArr[0])["res"]);
 		Assert.Equal("13-1", ((System.Collections.Hashtable)d.recArr[0])["t6"]);
+		Assert.Empty(Cengine.errors);
+	}
+
+	[Fact]
+	public void whatTheLockerSoldComesIntoTheMatch(){
+		toIntro(2);
+		CgameData.instance.goldBall = 20000;
+		foreach(string c in new[]{"tap #1/bottom/b_0", "tap #1/locker/b_1", "tap #1/locker/price/buy0", "tap #1/locker/b_3", "tap #1/locker/arrow/a_1",
+			"tap #1/locker/arrow/a_1", "tap #1/locker/arrow/a_1", "tap #1/locker/price/buy0", "tap #1/locker/price/sel", "tap #1/back", "wait 0.1"}){
+			Chost.run(c);
+		}
+		Assert.Equal(3, CgameData.instance.curFace);		//5 fire balls, x2 gold
+		toAttack(3, 3, 6);
+		Assert.Equal(8.8f, main.subiPowSpeed, 3);
+		Assert.Equal("5", find<TextField>("#0/itemBT/ballCnt")?.text);
+		main.mission.isMission = true;
+		bat(10);
+		Assert.Equal("+" + 2 * main.mission.getMissionGold(), find<TextField>("@top/pop/gbox/txt").text);
+		Chost.run("tap @top/pop/ok");
+		Chost.run("wait 3");
+		Assert.Equal(main.curGoldBall.ToString(), find<TextField>("@top/goldBox/txt").text);
 		Assert.Empty(Cengine.errors);
 	}
 }
