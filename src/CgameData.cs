@@ -55,7 +55,7 @@ public class CgameData {
 	public int[][] myStats = new int[][]{new int[6], new int[6]};
 	//records list rows (CmyList type 0) and achievements earned (1), per achieveData
 	public System.Collections.ArrayList recArr = new System.Collections.ArrayList();
-	public int[] achieve = new int[10];
+	public int[] achieve = new int[7];
 	//the post-season (leagueLevel[1] the round): top four of each league by rank, the two league finalists of each, the world series
 	public int[][] bracket = new int[][]{new int[4], new int[4], new int[2], new int[2], new int[2]};
 
@@ -122,14 +122,11 @@ public class CgameData {
 	public string[,] achieveData = new string[,]{
 		{"First Save","500"},
 		{"First Win","500"},
-		{"Three Strikeouts In A Row","1,000"},
-		{"Perfect Inning","1,000"},
 		{"Ten Saves","2,000"},
 		{"Ten Wins","2,000"},
 		{"Division Title","3,000"},
 		{"Championship Title","5,000"},
-		{"World Champion","10,000"},
-		{"Fire Ball Master","3,000"}
+		{"World Champion","10,000"}
 	};
 
 	//pinch hitters: currency kind (1 gold 2 cash), price

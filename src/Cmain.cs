@@ -544,10 +544,11 @@ public class Cmain : MonoBehaviour {
 	}
 
 	public void gotoMain() {
-		//from the intro (its back): its badge and any popup go too
+		//from the intro (its back): its badge, any popup and the shop go too
 		if(!isStart) {
 			gameUI.stage.removeChild(gameUI.stage.getChildByName<pumpkin.display.MovieClip>("mark"));
 			gameUI.mPop.clear();
+			gameUI.removeShop();
 		}
 		sceneController.gotoTitle();
 	}
@@ -1287,7 +1288,7 @@ public class Cmain : MonoBehaviour {
 			if(st[1 - m] == 1)
 				achieveGet(m);		//First Save, First Win
 			if(st[1 - m] == 10)
-				achieveGet(4 + m);	//Ten Saves, Ten Wins
+				achieveGet(2 + m);	//Ten Saves, Ten Wins
 		}
 		int me = gConfig.curUniform;
 		int[][] br = gConfig.bracket;
@@ -1330,10 +1331,10 @@ public class Cmain : MonoBehaviour {
 		if(!win) {
 			newSeason(lev);
 		} else if(lev < 3) {
-			achieveGet(5 + lev);	//Division Title, Championship Title
+			achieveGet(3 + lev);	//Division Title, Championship Title
 			gConfig.leagueLevel[1]++;
 		} else {
-			achieveGet(8);		//World Champion
+			achieveGet(6);		//World Champion
 			newSeason(4);
 			int old = gConfig.leagueLevel[0];
 			gConfig.leagueLevel[0] = gConfig.curLeague = old < 4 ? old + 1 : 4;

@@ -149,4 +149,31 @@ public class CattackTests {
 		Assert.Equal(main.curGoldBall.ToString(), find<TextField>("@top/goldBox/txt").text);
 		Assert.Empty(Cengine.errors);
 	}
+
+	[Fact]
+	public void aPostSeasonWinEarnsItsAchievementInTheListOfSeven(){
+		Chost.start(4);
+		d = CgameData.instance;
+		d.firstPlay = 1;
+		d.isTutorial = 1;
+		d.leagueLevel[1] = 1;
+		d.bracket[0] = new[]{0, 1, 2, 3};
+		foreach(string c in new[]{"wait 1", "tap logo", "tap titleMenu/bt_closer", "wait 1", "tap match"}){ Chost.run(c); }
+		toAttack(3, 3);
+		main.myMini.setBA(10);
+		Chost.run("tap @top/bt");
+		for(int i=0; i<400 && main.mainStats == 100; i++){
+			Cengine.step();
+		}
+		string banner = Stage.instance.dump();
+		Assert.Contains("userName \"Division Title\"", banner);
+		Assert.Contains("gold \"3,000\"", banner);
+		Assert.Equal(new[]{1, 0, 0, 0, 1, 0, 0}, d.achieve);
+
+		foreach(string c in new[]{"tap @top/pop/ok", "wait 3", "tap @top/bt1", "wait 2", "tap match", "tap #1/bottom/b_2"}){ Chost.run(c); }
+		string list = Stage.instance.dump();
+		Assert.Equal(7, System.Text.RegularExpressions.Regex.Matches(list, "userName").Count);
+		Assert.Contains("userName \"World Champion\"", list);
+		Assert.Empty(Cengine.errors);
+	}
 }

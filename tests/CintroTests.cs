@@ -85,6 +85,18 @@ public class CintroTests {
 	}
 
 	[Fact]
+	public void backFromTheIntroWithTheShopOpenLeavesNoShopOnTheTitle(){
+		toIntro();
+		Chost.run("tap #1/top/plus_1");
+		Chost.run("key escape");
+		Chost.run("wait 1");
+		Assert.NotNull(find<MovieClip>("titleMenu"));
+		Assert.DoesNotContain("shopScreen", Stage.instance.dump());
+		GoogleIAB.purchaseProduct("example.pitch.gold_1");	//no listener is left to answer
+		Assert.Empty(Cengine.errors);
+	}
+
+	[Fact]
 	public void cyYoungPointsComeFromTheSeasonStats(){
 		Chost.start(1);
 		CgameData d = CgameData.instance;
