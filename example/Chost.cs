@@ -93,12 +93,21 @@ public static class Chost {
 		on?.dispatchEvent(new MouseEvent(MouseEvent.MOUSE_UP));
 	}
 
-	//the visible stage; on the GoogleTest screen the buttons and labels drawn
+	//the visible stage, then the clips that 3D objects carry (the target, where it stands at the plate; the waiting
+	//ball's curve arrow, with the side and strength of its spin); on the GoogleTest screen the buttons and labels drawn
 	public static void show(){
 		if(CexampleScene.google){
 			Cengine.print("gui\n  " + string.Join("\n  ", GUILayout.drawn));
-		}else{
-			Cengine.print(Stage.instance.dump().TrimEnd('\n'));
+			return;
+		}
+		Cengine.print(Stage.instance.dump().TrimEnd('\n'));
+		Cengine.print("3d");
+		foreach(MovieClipBehaviour b in MovieClipBehaviour.active){
+			Vector3 p = b.transform.position;
+			Cball ball = b.transform.parent == null ? null : b.transform.parent.GetComponent<Cball>();
+			float c = CgameData.instance.curvePower;
+			string spin = ball == null || ball.state != 2 ? "" : c == 0 ? ", no spin" : ", spins " + (c > 0 ? "right " : "left ") + Math.Abs(c).ToString("F2", CultureInfo.InvariantCulture);
+			Cengine.print(string.Format(CultureInfo.InvariantCulture, "  {0} at x {1:F2} y {2:F2}{3}\n{4}", b.name, p.x, p.y, spin, b.dump(2)).TrimEnd('\n'));
 		}
 	}
 }

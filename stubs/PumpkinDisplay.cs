@@ -3,6 +3,7 @@
 // ("file.swf:symbol") is a blank placeholder whose named children are made when the code asks for them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using pumpkin.events;
 
@@ -126,6 +127,17 @@ namespace pumpkin.display
 		MovieClip clip;
 
 		public MovieClip movieClip => clip ??= new MovieClip();
+
+		// For the host's screen: the active objects' clips, and a clip's tree as the stage prints it.
+		public static IEnumerable<MovieClipBehaviour> active =>
+			Cengine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).OfType<MovieClipBehaviour>().Where(b => b.clip != null);
+
+		public string dump(int depth)
+		{
+			var sb = new System.Text.StringBuilder();
+			Stage.write(sb, clip, depth);
+			return sb.ToString();
+		}
 
 		void Update()
 		{

@@ -82,7 +82,7 @@ namespace pumpkin.display
 			return sb.ToString();
 		}
 
-		static void write(StringBuilder sb, DisplayObject o, int depth)
+		internal static void write(StringBuilder sb, DisplayObject o, int depth)
 		{
 			if (!o.visible) return;
 			sb.Append(' ', depth * 2).Append(o.name ?? "(unnamed)");
