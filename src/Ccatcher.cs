@@ -71,7 +71,7 @@ public class Ccatcher : MonoBehaviour {
 						tarPos = new Vector3(transform.position.x + ppX,0,55);
 					}else{
 						//내야로 왔다면
-						tarPos = new Vector3(transform.position.x + ppX,transform.position.z);
+						tarPos = new Vector3(transform.position.x + ppX,0,transform.position.z);
 					}
 					step = 2;
 					//잡은공 없에기

@@ -325,8 +325,8 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 		}else{
 			title.text = "STARTER";
 		}
-		// Column 2 of the face price table is shown here as a speed in MPH.
-		int price = this.gConfig.price_face[this.gConfig.curFace,2];
+		// The pitcher's top speed in MPH (column 2 of the face price table is its cash price).
+		int price = (int)this.gConfig.maxSpeed;
 		TextField speedTxt = upstats.getChildByName<TextField>("t_0");
 		speedTxt.text = price+" MPH";
 		//upstat//
@@ -1166,10 +1166,10 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 		downMC.play();
 		TextField upTxt = inn_mc.getChildByName<TextField>("upTxt");
 		int _score = 0;
-		// Range(0,100) on ints returns 0 to 99. The chances are: 1 gives 5 runs (1%), 2 gives 4
-		// (1%), 3–4 give 3 (2%), 5–7 give 2 (3%), 8–14 give 1 (7%). The remaining 86%, including
-		// 0, give no runs.
-		int dRnd = UnityEngine.Random.Range(0,100);
+		// Range(1,101) on ints returns 1 to 100. The chances are: 1 gives 5 runs (1%), 2 gives 4
+		// (1%), 3–4 give 3 (2%), 5–7 give 2 (3%), 8–14 give 1 (7%). The remaining 86% give no
+		// runs.
+		int dRnd = UnityEngine.Random.Range(1,101);
 		if(dRnd == 1){
 			_score = 5;
 		}else if(dRnd == 2){
@@ -1903,8 +1903,8 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 			// target and method, not the instance.
 			this.mPop.popClick -= new popListener(this.myPopClick);
 			this.mPop.clear();
-			// In game mode 4 with status 100, the mini game paused by the popup resumes.
-			if(this.gConfig.gameMode == 4 && this.main.mainStats == 100){ this.main.myMini.resume(); }
+			// In game mode 4 or 5 with status 100, the mini game paused by the popup resumes.
+			if((this.gConfig.gameMode == 4 || this.gConfig.gameMode == 5) && this.main.mainStats == 100){ this.main.myMini.resume(); }
 	}
 	public void myPopClick(int id){
 		if(id == 0){ // Cancel

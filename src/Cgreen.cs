@@ -39,8 +39,10 @@ public class Cgreen : MonoBehaviour {
 
 		Vector3 m = transform.position;
 		// Adds _time to the current clock, so getGreenPos(0.5f) gives the x the target will have
-		// half a second from now.
-		m.x = 2.14f * Mathf.Sin((myTime + _time)  * speed);
+		// half a second from now; speed 0 leaves it where it is, as Update does.
+		if(speed != 0){
+			m.x = 2.14f * Mathf.Sin((myTime + _time)  * speed);
+		}
 		
 		return m;
 	}

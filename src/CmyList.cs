@@ -196,8 +196,7 @@ public class CmyList : MovieClipOverlayCameraBehaviour {
 	private IEnumerator getMyImg(MovieClip pic, string url) {
 		WWW www = new WWW(url);
 		yield return www;
-		Texture2D _imgData = new Texture2D(200,200);
-		_imgData = www.texture;
+		Texture2D _imgData = www.texture;
 		pic.graphics.drawRectUV(_imgData, new Rect(0, 0, 1, 1), new Rect(0, 0, 200, 200));
 		pic.scaleX=pic.scaleY=1;
 	}

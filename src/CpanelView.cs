@@ -116,10 +116,10 @@ public class CpanelView : MovieClipOverlayCameraBehaviour
 		txt.text = _score.ToString();
 		TextField hscore = mPannel.getChildByName<TextField>("hscore");
 		hscore.text = string.Format("{0:#,###0}", gData.miniHighScore);
-		// The mini-game best is compared against and stored from _gold, while the text above shows
+		// The mini-game best is compared against and stored from _score, while the text above shows
 		// the old best.
-		if(_gold > gData.miniHighScore){
-			gData.miniHighScore = _gold;
+		if(_score > gData.miniHighScore){
+			gData.miniHighScore = _score;
 		}
 
 		TextField gtxt = mPannel.getChildByName<TextField>("gtxt");
@@ -417,8 +417,9 @@ public class CpanelView : MovieClipOverlayCameraBehaviour
 	public void _onScore(CEvent e){
 		MovieClip tMC = e.target as MovieClip;
 		int frame = tMC.currentFrame;
-		// Removes the floating "+score" label once its animation passes frame 30.
+		// Removes the floating "+score" label, and this listener, once its animation passes frame 30.
 		if(frame > 30){
+			tMC.removeEventListener(CEvent.ENTER_FRAME,_onScore);
 			mPannel.removeChild(tMC);
 		}
 	}

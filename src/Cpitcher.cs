@@ -42,7 +42,7 @@ public class Cpitcher : MonoBehaviour
 	public void winLostAni(bool res){
 		if(res){
 			// The win animation plays once and holds, while the lost animation keeps looping.
-			transform.animation.wrapMode = WrapMode.Once;
+			transform.animation.wrapMode = WrapMode.ClampForever;
 			transform.animation.Play("win");
 		}else{
 			transform.animation.wrapMode = WrapMode.Loop;

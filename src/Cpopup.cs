@@ -352,11 +352,12 @@ public class Cpopup {
 
 
 	/// <summary>
-	/// The help pop-up has three buttons, b_0 to b_2, reporting 2000 to 2002. btArray is not
-	/// renewed here, so it still holds the buttons that clear() released.
+	/// The help pop-up has three buttons, b_0 to b_2, reporting 2000 to 2002. btArray is
+	/// renewed here, so it holds only these.
 	/// </summary>
 	public void makeHelpPop(Stage _stage,int type) {
 		clear();
+		btArray = new ArrayList();
 		
 		bi      = (float)Screen.width/640f;
 		biY      = (float)Screen.height/768f;

@@ -138,6 +138,10 @@ public class CspinMode : CgameUIView
 		curLeague = id;
 			
 		if(chgGoldBall(-1*batGold, 1)){
+			// The stakes are released before the wait, so a second press pays and starts no second round.
+			foreach(CmyInstButton myBt in myBtArr){
+				myBt.clear();
+			}
 			gConfig.playCnt++;
 			StartCoroutine("startMini", 0.5f);
 		}
@@ -263,7 +267,7 @@ public class CspinMode : CgameUIView
 	public void mClear(){
 		foreach(CmyInstButton myBt in myBtArr){
 			myBt.clear();
-			myBt.mPress -= btPress; 
+			myBt.mPress -= menuPress; 
 		}
 		myBtArr.Clear();
 		MovieClip menus = stage.getChildByName<MovieClip>("menus");

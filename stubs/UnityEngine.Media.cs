@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, ClampForever = 8 }
 
 	public sealed class AnimationState
 	{
@@ -16,7 +16,7 @@ namespace UnityEngine
 		internal AnimationState copy() => (AnimationState)MemberwiseClone();
 	}
 
-	// Remembers the clips playing; a clip that does not loop stops after its length.
+	// Remembers the clips playing; a clip that does not loop stops after its length (ClampForever holds its end).
 	public sealed class Animation : Behaviour
 	{
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -59,7 +59,9 @@ namespace UnityEngine
 				if (s.playing)
 				{
 					s.time += dt * s.speed;
-					if ((s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode) != WrapMode.Loop && s.time >= s.length) { s.playing = false; s.time = 0; }
+					WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
+					if (w == WrapMode.ClampForever) s.time = System.Math.Min(s.time, s.length);
+					else if (w != WrapMode.Loop && s.time >= s.length) { s.playing = false; s.time = 0; }
 				}
 		}
 

@@ -25,11 +25,11 @@ public class CattackTests {
 		Chost.run("tap @top");
 	}
 
-	static void toIntro(int seed){
+	static void toIntro(int seed, string mode = "bt_closer"){
 		Chost.start(seed);
 		CgameData.instance.firstPlay = 1;
 		CgameData.instance.isTutorial = 1;
-		foreach(string c in new[]{"wait 1", "tap logo", "tap titleMenu/bt_closer", "wait 1"}){ Chost.run(c); }
+		foreach(string c in new[]{"wait 1", "tap logo", "tap titleMenu/" + mode, "wait 1"}){ Chost.run(c); }
 	}
 
 	//swings until the game is over
@@ -91,6 +91,18 @@ public class CattackTests {
 		Assert.Equal(main.curGoldBall.ToString(), find<TextField>("@top/goldBox/txt").text);
 		Chost.run("tap @top/bt0");
 		Assert.Contains(Cengine.lines, l => l.Contains("LEADERBOARD_ID_1"));
+		Assert.Empty(Cengine.errors);
+	}
+
+	[Fact]
+	public void inAStarterMatchOurAttackPlaysOnAfterThePause(){
+		toIntro(5, "bt_starter");
+		toAttack(3, 3);
+		Chost.run("tap @top/pauseBT");
+		Chost.run("tap @top/pop/bt0");
+		bat(10);
+		Assert.Equal(5, d.gameMode);
+		Assert.Equal("WIN", find<TextField>("@top/pop/titleMC/title").text);
 		Assert.Empty(Cengine.errors);
 	}
 

@@ -152,6 +152,24 @@ public class CdefenceTests {
 	}
 
 	[Fact]
+	public void aBuntThatTheCatcherFieldsNearThePlateIsCarriedSideways(){
+		toMatch(2);
+		walk();
+		main.isBunt = true;
+		swipe(d.oriPos.x, d.oriPos.y);
+		Ccatcher c = main.mContainer.catcher.GetComponent<Ccatcher>();
+		for(int i=0; i<400 && c.step != 2; i++){
+			Cengine.step();
+		}
+		Vector3 from = c.transform.position;
+		Chost.run("wait 1");
+		Assert.Equal(2, c.step);
+		Assert.Equal(from.z, c.transform.position.z, 2);	//sideways, at the depth where it took the ball
+		Assert.True(Mathf.Abs(c.transform.position.x - from.x) > 3);
+		Assert.Empty(Cengine.errors);
+	}
+
+	[Fact]
 	public void aFoulIsAStrikeAndAHomeRunBringsTheRunnersHome(){
 		toMatch(3);
 		walk();

@@ -23,6 +23,7 @@ public class CminiTests {
 		toMenu();
 		CgameData d = CgameData.instance;
 		Chost.run("tap menus/m1");
+		Chost.run("tap menus/m1");	//a double tap pays once
 		Chost.run("wait 2");
 		Assert.Equal(2000, d.goldBall);
 		Assert.Null(find<MovieClip>("menus"));
@@ -45,7 +46,8 @@ public class CminiTests {
 		Assert.Equal(4, d.miniTasu);
 		TextField gtxt = find<TextField>("@top/gtxt");
 		Assert.Equal(string.Format("{0:#,###0}", d.goldBall - 2000), gtxt.text);
-		Assert.Equal(d.goldBall - 2000, d.miniHighScore);
+		Assert.Equal("1", find<TextField>("@top/txt").text);	//the run: the best is the score, not the gold
+		Assert.Equal(1, d.miniHighScore);
 
 		Chost.run("tap @top/bt1");
 		Assert.Contains("social: score " + d.miniHighScore + " -> LEADERBOARD_ID_3", Cengine.lines);
