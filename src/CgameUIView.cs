@@ -147,10 +147,10 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 	}
     public void makeButton(MovieClip bMC, ArrayList barr, int _id)
 	{
-		CmyInstButton rightBtn = new CmyInstButton(bMC);
-		rightBtn.mPress += new myHnd(this.shopPress);
-		rightBtn.id = _id;
-		barr.Add(rightBtn);
+		CmyInstButton shopBtn = new CmyInstButton(bMC);
+		shopBtn.mPress += new myHnd(this.shopPress);
+		shopBtn.id = _id;
+		barr.Add(shopBtn);
 	}
 
 	public virtual void shopPress(MovieClip tMC, int id){
@@ -175,8 +175,7 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 		if(res){
 			for(int i=0; i<pSize; i++){
 			MovieClip tMC = this.pInfo.getChildAt(i) as MovieClip;
-			// Showing the ground UI leaves the locker, shop and watch clips as they are. Only the
-			// locker's own back handler reveals the locker.
+			// Showing the ground UI leaves the locker, shop and watch clips as they are.
 			if(tMC.name != "locker" && tMC.name != "shop" && tMC.name != "watch"){
 				tMC.visible = true;
 			}
@@ -184,12 +183,11 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 			mark.visible = true;
 		}else{
 			for(int i=0; i<pSize; i++){
-			DisplayObject tMC = this.pInfo.getChildAt(i);
-			MovieClip mTC = this.pInfo.getChildAt(i) as MovieClip;
+			MovieClip tMC = this.pInfo.getChildAt(i) as MovieClip;
 			// Hiding keeps top, back and watch visible so currency and navigation stay usable in
 			// the locker.
-			if(mTC.name != "top" && mTC.name != "back" && mTC.name != "watch"){
-				mTC.visible = false;
+			if(tMC.name != "top" && tMC.name != "back" && tMC.name != "watch"){
+				tMC.visible = false;
 			}
 			}
 			mark.visible = false;
@@ -241,11 +239,11 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 		for(int i=0; i<4; i++){
 		MovieClip bBT = riBottom.getChildByName<MovieClip>("b_"+i);
 		bBT.gotoAndStop(1);
-		CmyInstButton bLeft = new CmyInstButton(bBT);
-		bLeft.mPress += new myHnd(this.btPress);
+		CmyInstButton bottomBtn = new CmyInstButton(bBT);
+		bottomBtn.mPress += new myHnd(this.btPress);
 		// Bottom menu buttons get ids 50–53 for locker, leaderboard, achievements and help.
-		bLeft.id = 50+i;
-		this.btArray.Add(bLeft);
+		bottomBtn.id = 50+i;
+		this.btArray.Add(bottomBtn);
 		}
 
 		MovieClip play0 = this.pInfo.getChildByName<MovieClip>("play0");
@@ -325,10 +323,10 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 		}else{
 			title.text = "STARTER";
 		}
-		// The pitcher's top speed in MPH (column 2 of the face price table is its cash price).
-		int price = (int)this.gConfig.maxSpeed;
+		// The pitcher's top speed in MPH.
+		int speed = (int)this.gConfig.maxSpeed;
 		TextField speedTxt = upstats.getChildByName<TextField>("t_0");
-		speedTxt.text = price+" MPH";
+		speedTxt.text = speed+" MPH";
 		//upstat//
 		int bUp = this.gConfig.item_face_cnt[this.gConfig.curFace];
 		TextField bTxt = upstats.getChildByName<TextField>("t_1");
@@ -451,7 +449,7 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 					// Strikeouts per nine innings, floored to two decimals. For example, 7
 					// strikeouts over 21 outs (7 innings) gives 7 / 7 × 9 = 9.00, which becomes
 					// 900 and then 9.
-					int xxx = (int)Mathf.FloorToInt((float)stsArr[4]/((float)stsArr[3]/3) * 9 * 100);
+					int xxx = Mathf.FloorToInt((float)stsArr[4]/((float)stsArr[3]/3) * 9 * 100);
 					float avgK = (float)xxx/100;
 					tmc.text = avgK.ToString();
 				}
@@ -816,10 +814,8 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 		TextField ball = rightInfo.getChildByName<TextField>("ball");
 		TextField strike = rightInfo.getChildByName<TextField>("strike");
 		TextField pitch = rightInfo.getChildByName<TextField>("pitch");
-		int tmp = this.gConfig.ballCnt;
-		ball.text = tmp.ToString();
-		int tmp2 = this.gConfig.strikeCnt;
-		strike.text = tmp2.ToString();
+		ball.text = this.gConfig.ballCnt.ToString();
+		strike.text = this.gConfig.strikeCnt.ToString();
 		pitch.text = this.main.totalPitch.ToString();
 	}
 
@@ -1190,12 +1186,12 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 		this.stage.removeChild(sboard);
 	}
 	public void removeSboard2(){
-		MovieClip sboard = this.stage.getChildByName<MovieClip>("bigScore");
-		this.stage.removeChild(sboard);
+		MovieClip bigScore = this.stage.getChildByName<MovieClip>("bigScore");
+		this.stage.removeChild(bigScore);
 	}
 	public void removeMission(){
-		MovieClip sboard = this.stage.getChildByName<MovieClip>("mission");
-		this.stage.removeChild(sboard);
+		MovieClip mission = this.stage.getChildByName<MovieClip>("mission");
+		this.stage.removeChild(mission);
 	}
 	public void displayGoldBox(){
 		MovieClip goldBox = this.mg.getChildByName<MovieClip>("goldBox");
@@ -1311,8 +1307,7 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 		MovieClip innings = new MovieClip("horiSWF/gameUI.swf:innings");
 		MovieClip mc = innings.getChildByName<MovieClip>("mc");
 		TextField txt2 = mc.getChildByName<TextField>("txt");
-		int ddd = this.gConfig.inning+1;
-		txt2.text = ddd.ToString();
+		txt2.text = (this.gConfig.inning+1).ToString();
 		innings.x = Screen.width/2/this.biY;
 		innings.y = Screen.height*0.35f/this.biY;
 		this.mg.addChild(innings);
@@ -1512,15 +1507,15 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 	public void _onGoldAni(CEvent e){
 		MovieClip tMC = e.currentTarget as MovieClip;
 		if(tMC.currentFrame == 5){
-			float timeX = (startPos.x - tMC.x)*0.5f;
-			float timeY = (startPos.y-tMC.y)*0.5f;
-			timeX = Mathf.Min(45f, timeX);
-			timeY = Mathf.Min(45f, timeY);
-			tMC.x += timeX;
-			tMC.y += timeY;
+			float stepX = (startPos.x - tMC.x)*0.5f;
+			float stepY = (startPos.y-tMC.y)*0.5f;
+			stepX = Mathf.Min(45f, stepX);
+			stepY = Mathf.Min(45f, stepY);
+			tMC.x += stepX;
+			tMC.y += stepY;
 			// Each frame the coin moves half the remaining distance toward startPos, at most 45
 			// units per axis. It resumes its timeline once both steps drop below 1.
-			if(timeX < 1 && timeY < 1){ 
+			if(stepX < 1 && stepY < 1){ 
 				tMC.play();
 			}
 		}else if(tMC.currentFrame == 12){
@@ -1657,7 +1652,6 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 			}
 		}
 		MovieClip upTitle = price.getChildByName<MovieClip>("titleMC");
-		int _lang = this.gConfig.sysLang;
 		// Languages 2 and 3 use prebuilt title frames. All others write the English title text
 		// into frame 1.
 		if(this.gConfig.sysLang == 2){
@@ -2230,8 +2224,7 @@ public class CgameUIView : MovieClipOverlayCameraBehaviour
 		MovieClip achieveMC = new MovieClip("horiSWF/lank.swf:achieve");
 		MovieClip item = achieveMC.getChildByName<MovieClip>("item");
 		MovieClip tropi = item.getChildByName<MovieClip>("tropi");
-		int _t = num+1;
-		tropi.gotoAndStop(_t);
+		tropi.gotoAndStop(num+1);
 		TextField userTxt = item.getChildByName<TextField>("userName");
 		// achieveData holds the name text at column 0 and the gold text at column 1 for each
 		// achievement.
