@@ -139,8 +139,7 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 		// chance.
 		float gop = 0;
 		for(int i=0;i<4;i++){
-			float tper = baPercent*per[i];
-			gop += tper;
+			gop += baPercent*per[i];
 			probArr[i] = gop;
 		}
 		// probArr[4] = 0 means mRand < 0 can never be true, so mode 0 never rolls the score
@@ -329,8 +328,7 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 		// moves to third (index 2).
 		for(int i =1;i>=0;i--){
 			if(baseArr[i]>0){
-				int tvalue = i+1;
-				baseArr[tvalue] = 1;
+				baseArr[i+1] = 1;
 				//방출용 
 				baseArr[i] = 0;
 			}
@@ -678,7 +676,6 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 				}
 				
 				
-				// Started by name so the coroutine can be identified by that string.
 				StartCoroutine("spin", 1.0f);
 				
 				MovieClip bt = tool.getChildByName<MovieClip>("bt");
@@ -1278,7 +1275,7 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 	
 	
 	public void calBase_test(int num){
-		int @out = 0;
+		int runs = 0;
 		
 		for(int i =2;i>=0;i--){
 			if(baseArr[i]>0){
@@ -1286,7 +1283,7 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 				// in league index 1 gives 2*10000*2 = 40000.
 				int need = i+num;
 				if(need>2){
-					@out+=1;
+					runs+=1;
 				}else{
 					baseArr[need] = 1;
 				}
@@ -1294,26 +1291,26 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 			}
 		}
 		if(num==4){
-			@out+=1;
+			runs+=1;
 		}else{
 			baseArr[num-1] = 1;
 		}
 		
-		if(@out>0){
+		if(runs>0){
 			if(gameMode!=2){
 				
 				
 				myCam.showColorPaper();
 			}
 			
-			score+=@out;
+			score+=runs;
 			
 			if(gameMode==0){
-				displayPoint(@out*10000*(gConfig.curLeague+1));
-				gameMain.attPoint += @out;
+				displayPoint(runs*10000*(gConfig.curLeague+1));
+				gameMain.attPoint += runs;
 				
-				gameMain.scores[8,0] += @out;
-				gameMain.scores[10,0] += @out;
+				gameMain.scores[8,0] += runs;
+				gameMain.scores[10,0] += runs;
 				gameMain.addScore_res = 0;
 				
 				gameMain.StartCoroutine("addScore",0.5f);
@@ -1329,7 +1326,7 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 	
 	public void calBase(int num){
 		
-		int @out = 0;
+		int runs = 0;
 		
 		// Runners are moved from third base down to first. That way a runner advanced onto a
 		// higher base is never moved a second time in the same loop. Example: runner on first,
@@ -1340,7 +1337,7 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 				int need = i+num;
 				if(need>2){
 					// need > 2 means the runner passes home and scores one run.
-					@out+=1;
+					runs+=1;
 				}else{
 					baseArr[need] = 1;
 				}
@@ -1351,7 +1348,7 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 		}
 		// A home run has no base for the batter (num-1 would be 3), so the batter scores as well.
 		if(num==4){
-			@out+=1;
+			runs+=1;
 		}else{
 			baseArr[num-1] = 1;
 		}
@@ -1359,19 +1356,19 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 		
 		
 		
-		if(@out>0){
+		if(runs>0){
 			
 			myCam.showColorPaper();
 			
-			score+=@out;
+			score+=runs;
 			
 			if(gameMode==0){
-				displayPoint(@out*10000);
+				displayPoint(runs*10000);
 				
-				gameMain.attPoint += @out;
+				gameMain.attPoint += runs;
 				
-				gameMain.scores[8,0] += @out;
-				gameMain.scores[10,0] += @out;
+				gameMain.scores[8,0] += runs;
+				gameMain.scores[10,0] += runs;
 				gameMain.addScore_res = 0;
 				
 				gameMain.StartCoroutine("addScore",0.5f);
@@ -1429,8 +1426,8 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 	
 	public void goldLight(bool res){
 		if(gameMode==1){
-			MovieClip tools = tool.getChildByName<MovieClip>("goldBar");
-			MovieClip ani = tools.getChildByName<MovieClip>("goldAni");
+			MovieClip goldBar = tool.getChildByName<MovieClip>("goldBar");
+			MovieClip ani = goldBar.getChildByName<MovieClip>("goldAni");
 			
 			if(res){
 				ani.play();
@@ -1441,15 +1438,15 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 		}
 	}
 	public void dspGold(){
-		MovieClip tools = tool.getChildByName<MovieClip>("goldBar");
+		MovieClip goldBar = tool.getChildByName<MovieClip>("goldBar");
 		
 		if(gameMode==0){
-			MovieClip ani = tools.getChildByName<MovieClip>("goldAni");
+			MovieClip ani = goldBar.getChildByName<MovieClip>("goldAni");
 			ani.stop();
 			
-			tools.visible = false;
+			goldBar.visible = false;
 		}else if(gameMode==1){
-			TextField txt = tools.getChildByName<TextField>("txt");
+			TextField txt = goldBar.getChildByName<TextField>("txt");
 			
 			txt.text = string.Format("{0:#,###0}", miniGold);
 		}
@@ -1480,8 +1477,7 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 	
 	void _onResult(CEvent e){
 		MovieClip tMC = e.currentTarget as MovieClip;
-		// The clip is removed after frame 35. This listener is the only thing that takes it off
-		// the stage.
+		// The result text removes itself from frame 35 on.
 		if( tMC.currentFrame >= 35 ){
 			stage.removeChild(tMC);
 		}
@@ -1568,27 +1564,26 @@ public class Cmini:MovieClipOverlayCameraBehaviour{
 			return;
 		}
 		
-		MovieClip result = new MovieClip("horiSWF/gameUI.swf:nScore");
+		MovieClip popup = new MovieClip("horiSWF/gameUI.swf:nScore");
 		
-		tool.addChild(result);
-		result.x = pos.x/biY;
-		result.y = pos.y/biY;
-		result.addEventListener("ENTER_FRAME", _onScore);
+		tool.addChild(popup);
+		popup.x = pos.x/biY;
+		popup.y = pos.y/biY;
+		popup.addEventListener("ENTER_FRAME", _onScore);
 		
-		MovieClip tools = result.getChildByName<MovieClip>("mc");
-		result.visible = true;
+		MovieClip mc = popup.getChildByName<MovieClip>("mc");
+		popup.visible = true;
 		
 		
-		TextField txt = tools.getChildByName<TextField>("txt");
+		TextField txt = mc.getChildByName<TextField>("txt");
 		txt.text = "+"+num.ToString();
 		
 	}
 	public void _onScore(CEvent e){
 		MovieClip tMC = e.target as MovieClip;
-		int tFrame = tMC.currentFrame;
 		
 		// Score popups are removed after frame 30, which releases them from tool.
-		if(tFrame>30){
+		if(tMC.currentFrame>30){
 			tool.removeChild(tMC);
 		}
 	}

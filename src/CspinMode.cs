@@ -63,8 +63,7 @@ public class CspinMode : CgameUIView
 		stage.addChild(menus);
 		// The menu scales to screen height against a 768-pixel base, so at 1080 pixels high the
 		// scale is about 1.406.
-		float scale = Screen.height / 768f;
-		menus.scaleX = menus.scaleY = scale;
+		menus.scaleX = menus.scaleY = Screen.height / 768f;
 		menus.x = Screen.width;
 		menus.y = Screen.height * 0.48f;
 		for (int i= 0; i < 4; i++){
