@@ -22,24 +22,23 @@ public class Cmode_1 : Cmain {
 		isReferee = false;
 		
 		Transform th1 = Instantiate(mContainer.fence) as Transform;
-		Vector3 ppos = new Vector3(0, -0.1f, 47.0f);
-		th1.position = ppos;
+		th1.position = new Vector3(0, -0.1f, 47.0f);
 		th1.parent = transform;
 		
 		missionScore = new int[]{50000, 30000, SCORE_DOUBLEPLAY};
 		
-		float preZ = cenPos.y; 
-		// Each row: target x, curve power, finger hint value, hint timing, target y; row index is
+		float cenY = cenPos.y; 
+		// Each row: target x, curve power, finger angle, finger kind (1 short swipe), target y; row index is
 		// mBallCnt.
 		tutData = new float[,]{
-			{0, 0, 0, 0, preZ},
-			{-2.0f, 0, -10, 0, preZ},
+			{0, 0, 0, 0, cenY},
+			{-2.0f, 0, -10, 0, cenY},
 			{0, 0, 0, 1, 1},
-			{0, -3, 35, 0, preZ},
-			{0, 3, -35, 0, preZ},
-			{0, -1.0f*gConfig.maxCurve, 55, 0, preZ},
-			{0, gConfig.maxCurve, -55, 0, preZ},
-			{0, 0, 0, 0, preZ},
+			{0, -3, 35, 0, cenY},
+			{0, 3, -35, 0, cenY},
+			{0, -1.0f*gConfig.maxCurve, 55, 0, cenY},
+			{0, gConfig.maxCurve, -55, 0, cenY},
+			{0, 0, 0, 0, cenY},
 			
 		};
 		
@@ -72,7 +71,7 @@ public class Cmode_1 : Cmain {
 	
 	
 	/// <summary>
-	/// After the final scripted pitch fireCnt is 1, so touch input is ignored from then on.
+	/// After the final scripted pitch fireCnt is 1, so touch input is ignored until the fire item is used.
 	/// </summary>
 	public override void onMouseDown() {
 		if(fireCnt == 0)
@@ -89,8 +88,8 @@ public class Cmode_1 : Cmain {
 	/// </summary>
 	public override void initThrow() {
 		if(mBallCnt < 7) {
-			int sTime = Mathf.FloorToInt(tutData[mBallCnt, 3]);
-			gameUI.playFinger(true, tutData[mBallCnt, 2], sTime);
+			int fingerKind = Mathf.FloorToInt(tutData[mBallCnt, 3]);
+			gameUI.playFinger(true, tutData[mBallCnt, 2], fingerKind);
 			gameUI.tutoPage(mBallCnt + 1);
 			initGreenBox();
 			makeGreenBox();	
@@ -229,7 +228,7 @@ public class Cmode_1 : Cmain {
 	public override void makePannel() {
 		missionArr = new int[5];
 		
-		// One mark per 5 strikes, e.g. 12 strikes gives 2; 25 or more would overrun the five
+		// One mark per 5 strikes, e.g. 12 strikes gives 2; 30 or more would overrun the five
 		// slots.
 		int preVal = Mathf.FloorToInt(gConfig.strikeCnt / 5);
 		for(int i = 0 ; i < preVal; i++)  {
@@ -257,8 +256,7 @@ public class Cmode_1 : Cmain {
 		if(isStrike) {
 			crfr.playAni("strike");
 			
-			CtargetMC gmc = greenBox.GetComponent<CtargetMC>();
-			gmc.twincle();
+			greenBox.GetComponent<CtargetMC>().twincle();
 			
 			Vector3 preP = gConfig.oriPos;
 			float tar_dis2 = Vector2.Distance(new Vector2(preP.x, preP.y), 

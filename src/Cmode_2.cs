@@ -25,8 +25,7 @@ public class Cmode_2 : Cmain {
 		isReferee = false;
 		
 		Transform th1 = Instantiate(mContainer.fence) as Transform;
-		Vector3 ppos = new Vector3(0, -0.1f, 47.0f);
-		th1.position = ppos;
+		th1.position = new Vector3(0, -0.1f, 47.0f);
 		th1.parent = transform;
 		
 		missionScore = new int[]{50000, 30000, SCORE_DOUBLEPLAY};
@@ -98,7 +97,7 @@ public class Cmode_2 : Cmain {
 	public override void makeGreenBox() {
 		base.makeGreenBox();
 		
-		// After 18 strikes the target box is hidden, so the player aims without it.
+		// After 19 strikes the target box is hidden, so the player aims without it.
 		if(mBallCnt > 18) {
 			greenBox.gameObject.SetActive(false);
 		}
@@ -107,7 +106,7 @@ public class Cmode_2 : Cmain {
 	public override void makeFrontBall() {
 		base.makeFrontBall();
 		
-		// After 25 strikes an arrow hint is shown with each ball.
+		// After 26 strikes an arrow hint is shown with each ball.
 		if(mBallCnt > 25) {
 			gameUI.displayArrow(true);
 		}

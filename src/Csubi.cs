@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// A fielder. Wears the other team's uniform: slot 0 of the body's materials, and the cap.
+/// A fielder. Wears a team's uniform: slot 0 of the body's materials, and the cap.
 /// </summary>
 public class Csubi : MonoBehaviour {
 	//연결
