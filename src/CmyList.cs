@@ -85,8 +85,8 @@ public class CmyList : MovieClipOverlayCameraBehaviour {
 		mainMC.y = ((float)Screen.height-734*scaleNum2)/2;
 		mainMC.scaleX = mainMC.scaleY=Mathf.Min(scaleNum,scaleNum2);
 		
-		MovieClip startMC =mainMC.getChildByName<MovieClip>("back");
-		CmyInstButton ib = new CmyInstButton(startMC);
+		MovieClip backMC =mainMC.getChildByName<MovieClip>("back");
+		CmyInstButton ib = new CmyInstButton(backMC);
 		ib.mPress += new myHnd(btPress);
 		ib.noScale=true;
 		ib.id=-1;
@@ -310,8 +310,7 @@ public class CmyList : MovieClipOverlayCameraBehaviour {
 				
 			}else if(list_type==1){
 				MovieClip _rank =lMC.getChildByName<MovieClip>("tropi");
-				int _tnum = num+1;
-				_rank.gotoAndStop(_tnum);
+				_rank.gotoAndStop(num+1);
 				
 				Hashtable _myData = (Hashtable)dataArray[num];
 				

@@ -275,7 +275,7 @@ public class CpanelView : MovieClipOverlayCameraBehaviour
 		TextField hscore = mPannel.getChildByName<TextField>("hscore");
 		hscore.text = string.Format("{0:#,###0}", gData.highPoint);
 
-		// Frames of "gop" are one below the face price value; a value of 1 or less hides it.
+		// Frames of "gop" are one below the face's gold multiplier; a multiplier of 1 or less hides it.
 		int uVal = gData.price_face[gData.curFace,0];
 		MovieClip pMC = mPannel.getChildByName<MovieClip>("gop");
 		if(uVal >1){

@@ -285,16 +285,16 @@ public class Cpopup {
 			btArray = new ArrayList();
 			MovieClip tBTni = tPop.getChildByName<MovieClip>("ok");
 			
-			CmyInstButton noBut = new CmyInstButton(tBTni);
-			noBut.mPress += btPress;
-			noBut.id    = 5000;
-			btArray.Add(noBut);
+			CmyInstButton okBut = new CmyInstButton(tBTni);
+			okBut.mPress += btPress;
+			okBut.id    = 5000;
+			btArray.Add(okBut);
 
 			MovieClip tno = tPop.getChildByName<MovieClip>("no");
-			CmyInstButton noBut1 = new CmyInstButton(tno);
-			noBut1.mPress += btPress;
-			noBut1.id    = -1;
-			btArray.Add(noBut1);
+			CmyInstButton noBut = new CmyInstButton(tno);
+			noBut.mPress += btPress;
+			noBut.id    = -1;
+			btArray.Add(noBut);
 		}
 
 
@@ -338,16 +338,16 @@ public class Cpopup {
 
 		btArray = new ArrayList();
 		MovieClip tBTok = tPop.getChildByName<MovieClip>("ok");
-		CmyInstButton noBut = new CmyInstButton(tBTok);
-		noBut.mPress += btPress;
-		noBut.id    = 102;
-		btArray.Add(noBut);
+		CmyInstButton okBut = new CmyInstButton(tBTok);
+		okBut.mPress += btPress;
+		okBut.id    = 102;
+		btArray.Add(okBut);
 
 		MovieClip tBTni = tPop.getChildByName<MovieClip>("no");
-		CmyInstButton noBut1 = new CmyInstButton(tBTni);
-		noBut1.mPress += btPress;
-		noBut1.id    = 1000;
-		btArray.Add(noBut1);
+		CmyInstButton noBut = new CmyInstButton(tBTni);
+		noBut.mPress += btPress;
+		noBut.id    = 1000;
+		btArray.Add(noBut);
 	}
 
 
