@@ -92,8 +92,8 @@ public class Cplayer : MonoBehaviour {
 		tarRu = tNum;
 		tarPos = main.getRuPos (tNum);
 		sTime = Time.time;
-		// Duration is fixed at the start, so arrival is time-based: the Lerp reaches tarPos
-		// exactly when duration has elapsed, whatever the frame rate.
+		// Duration is fixed at the start, so arrival is time-based: the Lerp runs from startPoint
+		// to tarPos over duration, whatever the frame rate.
 		duration = Vector3.Distance (transform.position, tarPos) / speed;
 		startPoint = transform.position;
 
@@ -310,8 +310,8 @@ public class Cplayer : MonoBehaviour {
 		}
 		else if(state == 3){
 			
-			// Coasts toward the overshoot point set in runStop. The factor scales with speed, so
-			// it eases out rather than moving at constant speed.
+			// Coasts toward the overshoot point set in runStop. Each frame covers a fraction of the
+			// remaining distance, so it eases out rather than moving at constant speed.
 			transform.position=Vector3.Lerp(transform.position, tarPos, 0.1f*speed*Time.deltaTime);
 		}
 		else if(state == 4){

@@ -185,23 +185,22 @@ public class CsceneController : MonoBehaviour {
 		if(mod == 1){
 			audio.Stop();
 			playLoop(s_intro);
-			((Cmode_1)gameScene.GetComponent<Cmode_1>()).enabled = true;
+			gameScene.GetComponent<Cmode_1>().enabled = true;
 		}
 		else if(mod == 2){
 			audio.Stop();
 			playLoop(s_intro);
-			((Cmode_2)gameScene.GetComponent<Cmode_2>()).enabled = true;
+			gameScene.GetComponent<Cmode_2>().enabled = true;
 		}
 		else if(mod == 4){
 			
-			int first = gData.firstPlay;
-			if(first == 0){
+			if(gData.firstPlay == 0){
 				audio.Stop();
 				playLoop(s_intro);
-				((Cmode_3)gameScene.GetComponent<Cmode_3>()).enabled = true;
+				gameScene.GetComponent<Cmode_3>().enabled = true;
 			}
 			else{
-				((Cmode_4)gameScene.GetComponent<Cmode_4>()).enabled = true;
+				gameScene.GetComponent<Cmode_4>().enabled = true;
 			}
 		}
 		else if(mod == 5){
@@ -216,10 +215,10 @@ public class CsceneController : MonoBehaviour {
 		
 		gameScene = Instantiate(pf_gameScene) as Transform;
 		if(gData.gameMode == 2){
-			((Cmode_2)gameScene.GetComponent<Cmode_2>()).enabled = true;
+			gameScene.GetComponent<Cmode_2>().enabled = true;
 		}
 		else{
-			((Cmode_4)gameScene.GetComponent<Cmode_4>()).enabled = true;
+			gameScene.GetComponent<Cmode_4>().enabled = true;
 		}
 	}
 	
@@ -436,8 +435,7 @@ public class CsceneController : MonoBehaviour {
 	}
 			
 	public void lightRotate(float y){
-		Quaternion rr = Quaternion.Euler(new Vector3(36,y,336));
-		mainLight.rotation = rr;
+		mainLight.rotation = Quaternion.Euler(new Vector3(36,y,336));
 	}
 	
 	public void setlight(float num){

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class productInfo {
 	public string productID;
-	/// <summary>
-	/// Type codes: 0, 1 and 2, as named in the comment above.
-	/// </summary>
 	public int    type;	//0 : 현금구매 1:자바구매 2:리본구매
 	public int    price;
 
