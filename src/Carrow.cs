@@ -24,8 +24,7 @@ public class Carrow : PumpkinBehaviour {
 			root.visible = false;
 		}else{
 			// Floor before Abs, so -1.5 gives frame 2 while 1.5 gives frame 1.
-			int myNum = Mathf.Abs(Mathf.FloorToInt(gData.curvePower));
-			arr.gotoAndStop(myNum);
+			arr.gotoAndStop(Mathf.Abs(Mathf.FloorToInt(gData.curvePower)));
 		}
 		
 	}

@@ -79,7 +79,7 @@ public class Cball : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Halves the ball speed, then deadBall cuts it by 0.3 again, leaving 15% of the speed.
+	/// Halves the ball speed, then deadBall scales it by 0.3, leaving 15% of the speed.
 	/// </summary>
 	void hitBody(Rigidbody rig,int score){
 			

@@ -64,7 +64,7 @@ public class Ccatcher : MonoBehaviour {
 						ppX = 30;
 					}
 
-					// Beyond z 44 the target is pulled in to z 55; 30 units sideways toward the
+					// Beyond z 44 the target is moved to z 55; 30 units sideways toward the
 					// ball's side.
 					if(transform.position.z > 44){
 						//센터필드에서 잡은경우

@@ -13,9 +13,7 @@ public class Clocker : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		CgameData cgamedata = CgameData.instance;
-
-		changeLocker(cgamedata.curLeague);
+		changeLocker(CgameData.instance.curLeague);
 	}
 
 	

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Pitcher model on the results screen: it loops the idle animation, can spin in place, and swaps
+/// Pitcher model: it loops the idle animation, can spin in place, and swaps
 /// uniform and face materials.
 /// </summary>
 public class Cpitcher : MonoBehaviour

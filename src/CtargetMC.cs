@@ -13,35 +13,33 @@ public class CtargetMC : PumpkinBehaviour
 	{
 		this.step = 0;
 		this.theta = 0f;
-		MovieClipBehaviour component = base.gameObject.GetComponent<MovieClipBehaviour>();
-		this.root = component.movieClip;
+		this.root = base.gameObject.GetComponent<MovieClipBehaviour>().movieClip;
 		this.root.alpha = 0.9f;
-		// Converted to percent so it can pick the nearest white symbol not larger than needed,
+		// Converted to percent so it can pick the smallest white symbol not smaller than needed,
 		// e.g. 0.7 becomes 70, uses "w80" at 70/80 = 0.875.
 		_scale *= 100f;
-		float num = 100f;
-		string text = "w100";
+		float whiteSize = 100f;
+		string whiteName = "w100";
 		if (_scale > 80f)
 		{
-			text = "w100";
-			num = 100f;
+			whiteName = "w100";
+			whiteSize = 100f;
 		}
 		else if (_scale > 60f)
 		{
-			text = "w80";
-			num = 80f;
+			whiteName = "w80";
+			whiteSize = 80f;
 		}
 		else
 		{
-			text = "w60";
-			num = 60f;
+			whiteName = "w60";
+			whiteSize = 60f;
 		}
-		this.white = new pumpkin.display.MovieClip("horiSWF/greenBox2.swf:" + text);
+		this.white = new pumpkin.display.MovieClip("horiSWF/greenBox2.swf:" + whiteName);
 		this.white.stop();
 		this.root.addChild(this.white);
-		pumpkin.display.MovieClip movieClip = new pumpkin.display.MovieClip("horiSWF/greenBox2.swf:greenBox");
-		this.root.addChild(movieClip);
-		this.white.scaleX = (this.white.scaleY = _scale / num);
+		this.root.addChild(new pumpkin.display.MovieClip("horiSWF/greenBox2.swf:greenBox"));
+		this.white.scaleX = (this.white.scaleY = _scale / whiteSize);
 		// Start at 0.1 so the growth step has a nonzero base.
 		this.root.scaleX = (this.root.scaleY = 0.1f);
 		this.root.addEventListener("ENTER_FRAME", new EventDispatcher.EventCallback(this._onEnterFrame));
